@@ -1,0 +1,9 @@
+namespace Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaPathFinder;
+
+/// <summary>
+/// Returns the component location as a string.
+/// </summary>
+public interface IIdcaPathFinder
+{
+    string GetIdcaComponentPath();
+}

@@ -1,0 +1,9 @@
+namespace Installer.Services.ComponentsServices.ComponentsHelpers.IgccNextComponentHelpers.IgccNextPathFinder;
+
+/// <summary>
+/// Returns the installer location as a string.
+/// </summary>
+public interface IIgccNextPathFinder
+{
+    string GetPath();
+}

@@ -1,0 +1,26 @@
+using System.IO;
+
+namespace Installer.Services.ComponentsServices.ComponentsHelpers.IgccNextComponentHelpers.IgccNextTypeDefiner
+{
+    /// <summary>
+    /// Tells the lite installer from the full one by file size alone.
+    /// </summary>
+    public class IgccNextTypeDefiner : IIgccNextTypeDefiner
+    {
+        public bool IsArcLiteInstaller(string installerPath)
+        {
+            // A missing file throws rather than returning false, so callers have to handle the
+            // exception.
+            if (!File.Exists(installerPath))
+                throw new FileNotFoundException();
+
+            var fileInfo = new FileInfo(installerPath);
+
+            // A size strictly below the constant counts as lite; a size equal to it does not.
+            if (fileInfo.Length < Constants.IgccNextLiteSizeInBytesDiscriminator)
+                return true;
+
+            return false;
+        }
+    }
+}
