@@ -43,6 +43,9 @@ public class AppCloser : IAppCloser
     private bool IsClosing { get; set; }
 
     /// <inheritdoc />
+    public bool RestartFLowStarted { get; private set; }
+
+    /// <inheritdoc />
     public void CloseApp(WinExitCodes exitCode, bool reboot = false)
     {
         try
@@ -51,6 +54,7 @@ public class AppCloser : IAppCloser
             _userInterfaceCloser.CloseAllWindows();
             if (reboot)
             {
+                RestartFLowStarted = true;
                 // The reboot command uses a short delay, so the exit code below is still set while
                 // the restart is pending.
                 _platformRebooter.RebootSystem();

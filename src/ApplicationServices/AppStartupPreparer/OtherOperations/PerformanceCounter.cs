@@ -7,7 +7,7 @@ namespace Installer.Services.ApplicationServices.AppStartupPreparer.OtherOperati
 /// <summary>
 /// Runs .Net performance contour.
 /// </summary>
-public class PerformanceCounter
+public class PerformanceCounter : IStartupOperationSync
 {
     private const int WarmUpIterations = 1_000;
     private const int BenchTestIterations = 10_000_000;

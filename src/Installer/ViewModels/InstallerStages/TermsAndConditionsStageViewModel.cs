@@ -2,10 +2,8 @@ using Autofac;
 using Installer.Core.Resources.Languages;
 using Installer.Core.Utilities.Logging;
 using Installer.MVVM.Common;
-using Installer.Services.UserInterfaceServices.ViewModelServices.AppStatesViewModelServices.UserInteractionStatus;
 using Installer.Services.UserInterfaceServices.ViewModelServices.TermsAndConditionsStageViewModelServices.AfterTermsAgreeViewSelector;
 using Installer.Utilities;
-using Installer.ViewModels.SubViewModels.BaseSubViewModels;
 using System.Threading.Tasks;
 using System.Windows.Input;
 

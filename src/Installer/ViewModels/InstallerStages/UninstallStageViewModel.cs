@@ -10,7 +10,6 @@ using Installer.Models.StageHelpers;
 using Installer.MVVM.Common;
 using Installer.Utilities;
 using Installer.ViewModels.InstallerStages.Interfaces;
-using Installer.ViewModels.SubViewModels.BaseSubViewModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;

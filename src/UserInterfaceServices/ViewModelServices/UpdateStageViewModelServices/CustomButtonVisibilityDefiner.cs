@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Installer.Core.Services.CommandLineArgsParser;
 using Installer.Core.Utilities.Logging;
-using Installer.Services.ComponentsServices.ComponentsCollector.ComponentModels.General;
 using Installer.Services.ComponentsServices.ComponentsCollector.ComponentModels.GeneralInterfaces;
 
 namespace Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStageViewModelServices

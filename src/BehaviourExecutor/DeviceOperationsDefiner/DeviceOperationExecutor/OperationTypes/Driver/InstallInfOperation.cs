@@ -9,7 +9,6 @@ using System.Windows;
 using Autofac;
 using Installer.Core.Models;
 using Installer.Core.Models.Enums;
-using Installer.Core.Models.InfFileApiModels;
 using Installer.Core.Models.Results;
 using Installer.Core.Resources.Languages;
 using Installer.Core.Services.Collectors.MemoryDumpCollector;

@@ -1,0 +1,9 @@
+namespace Installer.Services.ApplicationServices.AppCloser;
+
+/// <summary>
+/// Restarts the system.
+/// </summary>
+public interface IPlatformRebooter
+{
+    void RebootSystem();
+}

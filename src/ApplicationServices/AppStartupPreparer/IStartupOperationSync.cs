@@ -1,0 +1,9 @@
+namespace Installer.Services.ApplicationServices.AppStartupPreparer;
+
+/// <summary>
+/// A synchronous start-up step.
+/// </summary>
+public interface IStartupOperationSync : IStartupOperation
+{
+    bool Execute();
+}

@@ -1,0 +1,40 @@
+using System.Windows.Input;
+using Autofac;
+using Installer.Core.Models.Enums;
+using Installer.Models.InstallationStages;
+using Installer.MVVM.Common;
+using Installer.Services.ApplicationServices.AppCloser;
+using Installer.Services.UserInterfaceServices.ViewModelServices.ErrorStageViewModelServices.ExceptionViewLoader;
+
+namespace Installer.ViewModels.InstallerStages;
+
+/// <summary>
+/// The error stage of one handled exception type: its texts, its buttons, and closing with its exit
+/// code.
+/// </summary>
+public class ErrorStageViewModel : BaseViewModel
+{
+    private readonly ErrorStageModel _errorStageModel;
+
+    public ErrorStageViewModel(HandledExceptionType handledExceptionType)
+    {
+        HandledExceptionType = handledExceptionType;
+        _errorStageModel = ContainerConfig.Container.Resolve<IExceptionViewLoader>().GetLoadedExceptionModel(handledExceptionType);
+        CloseAppCmd = new RelayCommand(() => ContainerConfig.Container.Resolve<IAppCloser>().CloseApp(ExitCode));
+    }
+
+    public HandledExceptionType HandledExceptionType { get; }
+
+    public string Header => _errorStageModel.Header;
+
+    public string Description => _errorStageModel.Description;
+
+    /// <summary>
+    /// Button captions and their commands.
+    /// </summary>
+    public Dictionary<string, ICommand> Buttons => _errorStageModel.Buttons;
+
+    public WinExitCodes ExitCode => _errorStageModel.ExitCode;
+
+    public ICommand CloseAppCmd { get; }
+}
