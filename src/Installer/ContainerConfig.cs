@@ -11,6 +11,9 @@ using Installer.Services.ApplicationServices.AppStartupPreparer.SecurityOperatio
 using Installer.Services.ApplicationServices.AppUnhandledExceptionHandler;
 using Installer.Services.ApplicationServices.SpecialModeServices.Modes.CreateMupMode.Copiers;
 using Installer.Services.BehaviourExecutor;
+using Installer.Services.BehaviourExecutor.DeviceBehaviourExecutor.BehaviourDeviceSelector;
+using Installer.Services.BehaviourExecutor.DeviceBehaviourExecutor.Executors;
+using Installer.Services.BehaviourExecutor.DeviceOperationsDefiner.DeviceOperationExecutor.Executors.ExecutorHelpers;
 using Installer.Services.ComponentsServices.ComponentsCollector.ComponentCreators;
 using Installer.Services.ComponentsServices.ComponentsCollector.ComponentModels.BlankGfxDriver;
 using Installer.Services.ComponentsServices.ComponentsCollector.ComponentModels.EnduranceGaming;
@@ -23,6 +26,17 @@ using Installer.Services.ComponentsServices.ComponentsInstaller;
 using Installer.Services.ComponentsServices.ComponentsInstaller.Helpers.ComponentsToInstallPreparer;
 using Installer.Services.ComponentsServices.ComponentsInstaller.Helpers.ComponentsToInstallPreparer.ComponentsToInstallSelector;
 using Installer.Services.ComponentsServices.ComponentsInstaller.Helpers.ComponentsToInstallPreparer.ComponentsToInstallSorter;
+using Installer.Services.UserInterfaceServices.CustomDialogService;
+using Installer.Services.UserInterfaceServices.Helpers;
+using Installer.Services.UserInterfaceServices.PreCheckProtectors.ErrorProtectors.DeviceCorruptionChecker.Validators;
+using Installer.Services.UserInterfaceServices.ScenarioPreDefiner;
+using Installer.Services.UserInterfaceServices.ViewModelServices.ConsentStageViewModelServices.ConsentModelCreator;
+using Installer.Services.UserInterfaceServices.ViewModelServices.ConsentStageViewModelServices.ConsentModelCreator.Creators;
+using Installer.Services.UserInterfaceServices.ViewModelServices.ConsentStageViewModelServices.ConsentStageModelSetter;
+using Installer.Services.UserInterfaceServices.ViewModelServices.ErrorStageViewModelServices.ExceptionViewLoader;
+using Installer.Services.UserInterfaceServices.ViewModelServices.ErrorStageViewModelServices.ExceptionViewLoader.Loaders;
+using Installer.Services.UserInterfaceServices.ViewModelServices.GeneralViewModel.BackgroundTypeSelector;
+using Installer.Services.UserInterfaceServices.ViewModelServices.GeneralViewModel.InstallerSkinSelector;
 using Installer.Services.UserInterfaceServices.ViewModelServices.OperationFinishStageViewModelServices;
 using Installer.Services.UserInterfaceServices.ViewModelServices.OperationFinishStageViewModelServices.DescriptionCreator;
 using Installer.Services.UserInterfaceServices.ViewModelServices.OperationFinishStageViewModelServices.DescriptionCreator.Creators.FailedOperationDescriptionCreator;
@@ -46,6 +60,7 @@ using Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStageView
 using Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStageViewModelServices.CustomInstallationSubView.ComponentsListCreator.LastMinuteSetters;
 using FinishStageComponentsCollector = Installer.Services.UserInterfaceServices.ViewModelServices.OperationFinishStageViewModelServices.ComponentsCollector;
 using FinishStageSetters = Installer.Services.UserInterfaceServices.ViewModelServices.OperationFinishStageViewModelServices.ElementsPropertiesSetter.Setters;
+using ConsentSetters = Installer.Services.UserInterfaceServices.ViewModelServices.ConsentStageViewModelServices.ConsentStageModelSetter.Setters;
 using PropertySetters = Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStageViewModelServices.CustomInstallationSubView.ComponentsListCreator.ComponentsPropertySetter.Setters;
 
 namespace Installer;
@@ -121,6 +136,11 @@ public static class ContainerConfig
     {
         // One per run: it owns the run's cancellation.
         builder.RegisterType<BehaviourExecutor>().As<IBehaviourExecutor>();
+        builder.RegisterType<BehaviourDeviceSelector>().As<IBehaviourDeviceSelector>().SingleInstance();
+        builder.RegisterType<FinalResultGetter>().As<IFinalResultGetter>().SingleInstance();
+        // One executor per device type; they run in their ExecutionOrder.
+        builder.RegisterType<DisplayOpsExecutor>().As<IOpsExecutor>().SingleInstance();
+        builder.RegisterType<AudioOpsExecutor>().As<IOpsExecutor>().SingleInstance();
     }
 
     private static void RegisterComponentsServices(ContainerBuilder builder)
@@ -151,7 +171,30 @@ public static class ContainerConfig
 
     private static void RegisterUserInterfaceServices(ContainerBuilder builder)
     {
+        builder.RegisterType<CustomDialogService>().As<ICustomDialogService>().SingleInstance();
+        builder.RegisterType<InstallerSkinSelector>().As<IInstallerSkinSelector>().SingleInstance();
+        builder.RegisterType<BackgroundTypeSelector>().As<IBackgroundTypeSelector>().SingleInstance();
+        builder.RegisterType<SystemStartupConfigurator>().As<ISystemStartupConfigurator>().SingleInstance();
+        builder.RegisterType<LogFileOpener>().As<ILogFileOpener>().SingleInstance();
+        builder.RegisterType<BrowserLinkOpener>().As<IBrowserLinkOpener>().SingleInstance();
+
+        // Start: the predicted scenario and the device checks.
+        builder.RegisterType<ScenarioPreDefiner>().As<IScenarioPreDefiner>().SingleInstance();
+        builder.RegisterType<DeviceProblemValidator>().As<IDeviceValidator>().SingleInstance();
+
         builder.RegisterType<AfterTermsAgreeViewSelector>().As<IAfterTermsAgreeViewSelector>().SingleInstance();
+
+        // Consent stage: one creator per consent type; the setters run in their SettingOrder.
+        builder.RegisterType<ConsentModelCreator>().As<IConsentModelCreator>().SingleInstance();
+        builder.RegisterType<IdcaConsentCreator>().As<IConsentCreator>().SingleInstance();
+        builder.RegisterType<ConsentStageModelSetter>().As<IConsentStageModelSetter>().SingleInstance();
+        builder.RegisterType<ConsentSetters.TextsSetter>().As<ConsentSetters.ISetter>().SingleInstance();
+        builder.RegisterType<ConsentSetters.DetailsBtnSetter>().As<ConsentSetters.IDetailsBtnSetter>().SingleInstance();
+
+        // Error stage: one view per handled exception type.
+        builder.RegisterType<ExceptionViewLoader>().As<IExceptionViewLoader>().SingleInstance();
+        builder.RegisterType<UnknownErrorView>().As<IExceptionViewable>().SingleInstance();
+        builder.RegisterType<NoSupportedDeviceView>().As<IExceptionViewable>().SingleInstance();
 
         // Update stage: the custom list.
         builder.RegisterType<ComponentsListCreator>().As<IComponentsListCreator>().SingleInstance();

@@ -1,0 +1,63 @@
+using Autofac;
+using Installer.Core.Models;
+using Installer.Core.Models.Enums;
+using Installer.Core.Services.Collectors.DriverCollector.InstallerDriverCollector;
+using Installer.Core.Services.Readers.DevicesReader;
+using Installer.Core.Services.Readers.DevicesReader.DeviceModels;
+using Installer.Core.Services.Readers.InfFilesReader.InfFileModels;
+using Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaInstaller.IcipConsentRegKeyServices;
+
+namespace Installer.Tests.Flow;
+
+/// <summary>
+/// The program's container with stand-ins for the Windows-only sources: the present devices, the
+/// installer's INF files (version 2.0) and the consent registry value.
+/// </summary>
+internal static class FlowContainer
+{
+    public static readonly IInfFile DisplayInf = new InfFile("display.inf", new Version(2, 0, 0, 0), "Display", "Vendor", new[] { @"PCI\VEN_1234&DEV_0001" });
+    public static readonly IInfFile AudioInf = new InfFile("audio.inf", new Version(2, 0, 0, 0), "MEDIA", "Vendor", new[] { @"HDAUDIO\VEN_1234&DEV_0002" });
+
+    public static IContainer Build(params IDevice[] devices) => ContainerConfig.Configure(builder =>
+    {
+        builder.RegisterInstance<IDevicesReader>(new DevicesReader(devices));
+        builder.RegisterInstance<IInstallerDriverCollector>(new DriverCollector());
+        builder.RegisterInstance<IIcipConsentRegKeySetter>(new ConsentRegKeySetter());
+    });
+
+    /// <summary>
+    /// A device supported by the installer's INF file of its type, using a driver of the version
+    /// given (written as its INF file into a temp folder), or no driver with a null version.
+    /// </summary>
+    public static IDevice Device(DeviceType type, string? driverVersion = "2.0.0.0", int problemCode = 0)
+    {
+        var inf = type == DeviceType.Display ? DisplayInf : AudioInf;
+        string? infPath = null;
+        if (driverVersion is not null)
+        {
+            infPath = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "InstallerFlowTests")).FullName,
+                $"{type}-{driverVersion}.inf");
+            File.WriteAllText(infPath, $"[Version]\nClass={inf.Class}\nProvider=Vendor\nDriverVer=01/01/2024,{driverVersion}\n");
+        }
+
+        return new Device($"{type} device", $"{type}\\1", type, inf.HardwareIds, infPath, problemCode);
+    }
+
+    private sealed class DevicesReader(IDevice[] devices) : IDevicesReader
+    {
+        public ICollection<IDevice> ReadDevices() => devices;
+    }
+
+    private sealed class DriverCollector : IInstallerDriverCollector
+    {
+        public AsyncLazy<ICollection<IInfFile>> InstallerInfFiles { get; } =
+            new(() => Task.FromResult<ICollection<IInfFile>>(new[] { DisplayInf, AudioInf }));
+    }
+
+    private sealed class ConsentRegKeySetter : IIcipConsentRegKeySetter
+    {
+        public bool AcceptConsent() => true;
+
+        public bool DeclineConsent() => true;
+    }
+}
