@@ -36,6 +36,8 @@ namespace Installer.ViewModels.InstallerStages
 
             SwitchSpecificDeviceToUninstallCheckboxCmd = new RelayCommand<DeviceToUninstall>(SwitchSpecificDeviceToUninstallCheckbox);
             UninstallDriverCmd = new AsyncCommand(UninstallDriversAsync, CanUninstallDrivers);
+            // A device's checkbox changes the collection, and with it whether uninstall can run.
+            AvailableDevicesToUninstall.CollectionChanged += (_, _) => UninstallDriverCmd.OnCanExecuteChanged();
             CloseAppCmd = new AsyncCommand(MainWindowViewModel.Instance.CloseAppAsync);
         }
 
