@@ -35,4 +35,24 @@ public static class Constants
     /// A control center installer smaller than this is the lite one, which downloads the rest.
     /// </summary>
     public const long IgccNextLiteSizeInBytesDiscriminator = 50L * 1024 * 1024;
+
+    /// <summary>
+    /// The support assistant's installer, bundled in the installer's folder tree.
+    /// </summary>
+    public const string IdsaInstallerFileName = "SupportAssistantInstaller.exe";
+
+    /// <summary>
+    /// The improvement program's installer, bundled in the installer's folder tree.
+    /// </summary>
+    public const string IdcaInstallerFileName = "ImprovementProgramInstaller.msi";
+
+    /// <summary>
+    /// The control center's installer, bundled in the installer's folder tree.
+    /// </summary>
+    public const string IgccNextInstallerFileName = "ControlCenterInstaller.exe";
+
+    /// <summary>
+    /// The gaming power saver's installer, bundled in the installer's folder tree.
+    /// </summary>
+    public const string EgInstallerFileName = "GamingPowerSaverInstaller.exe";
 }

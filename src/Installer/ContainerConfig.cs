@@ -16,6 +16,31 @@ using Installer.Services.ComponentsServices.ComponentsCollector.ComponentModels.
 using Installer.Services.ComponentsServices.ComponentsCollector.ComponentModels.EnduranceGaming;
 using Installer.Services.ComponentsServices.ComponentsCollector.ComponentModels.Idca;
 using Installer.Services.ComponentsServices.ComponentsCollector.ComponentModels.Idsa;
+using Installer.Services.ComponentsServices.ComponentsCollector;
+using Installer.Services.ComponentsServices.ComponentsCollector.ComponentModels.IgccNext;
+using Installer.Services.ComponentsServices.ComponentsHelpers.EgComponentHelpers.EgInstallPossibilityChecker;
+using Installer.Services.ComponentsServices.ComponentsHelpers.EgComponentHelpers.EgInstallPossibilityChecker.Checkers;
+using Installer.Services.ComponentsServices.ComponentsHelpers.EgComponentHelpers.EgInstaller;
+using Installer.Services.ComponentsServices.ComponentsHelpers.EgComponentHelpers.EgPathFinder;
+using Installer.Services.ComponentsServices.ComponentsHelpers.EgComponentHelpers.EgSupportDefiner;
+using Installer.Services.ComponentsServices.ComponentsHelpers.GeneralHelpers.CommonInternetStatus;
+using Installer.Services.ComponentsServices.ComponentsHelpers.GeneralHelpers.ComponentInstallTypeDefiner;
+using Installer.Services.ComponentsServices.ComponentsHelpers.GeneralHelpers.FileInstallers;
+using Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaInstallPossibilityChecker;
+using Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaInstallPossibilityChecker.Checkers;
+using Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaInstaller;
+using Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaInstaller.IcipConsentRegKeyServices;
+using Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaPathFinder;
+using Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaVisibilityChecker;
+using Installer.Services.ComponentsServices.ComponentsHelpers.IdsaComponentHelpers.IdsaInstallPossibilityChecker;
+using Installer.Services.ComponentsServices.ComponentsHelpers.IdsaComponentHelpers.IdsaInstallPossibilityChecker.Checkers;
+using Installer.Services.ComponentsServices.ComponentsHelpers.IdsaComponentHelpers.IdsaInstaller;
+using Installer.Services.ComponentsServices.ComponentsHelpers.IdsaComponentHelpers.IdsaPathFinder;
+using Installer.Services.ComponentsServices.ComponentsHelpers.IdsaComponentHelpers.IdsaVisibilityChecker;
+using Installer.Services.ComponentsServices.ComponentsHelpers.IgccNextComponentHelpers.IgccNextInstallPossibilityChecker;
+using Installer.Services.ComponentsServices.ComponentsHelpers.IgccNextComponentHelpers.IgccNextInstallPossibilityChecker.Checkers;
+using Installer.Services.ComponentsServices.ComponentsHelpers.IgccNextComponentHelpers.IgccNextInstaller;
+using Installer.Services.ComponentsServices.ComponentsHelpers.IgccNextComponentHelpers.IgccNextPathFinder;
 using Installer.Services.ComponentsServices.ComponentsHelpers.IgccNextComponentHelpers.IgccNextTypeDefiner;
 using Installer.Services.ComponentsServices.ComponentsHelpers.IgccNextComponentHelpers.IgccNextVisibilityChecker;
 using Installer.Services.ComponentsServices.ComponentsHelpers.IgccNextComponentHelpers.IgccNextVisibilityChecker.Checkers;
@@ -130,12 +155,51 @@ public static class ContainerConfig
         builder.RegisterType<IdsaComponent>().As<IIdsaComponent>();
         builder.RegisterType<IdcaComponent>().As<IIdcaComponent>();
         builder.RegisterType<EnduranceGamingComponent>().As<IEnduranceGamingComponent>();
+        builder.RegisterType<IgccNextComponent>().As<IIgccNextComponent>();
+
+        // Collected once, from the creators below.
+        builder.RegisterType<ComponentsCollector>().As<IComponentsCollector>().SingleInstance();
 
         // The add-ons in the order they are collected.
         builder.RegisterType<IgccNextComponentCreator>().As<IComponentCreator>().SingleInstance();
         builder.RegisterType<IdsaComponentCreator>().As<IComponentCreator>().SingleInstance();
         builder.RegisterType<IdcaComponentCreator>().As<IComponentCreator>().SingleInstance();
         builder.RegisterType<EgComponentCreator>().As<IComponentCreator>().SingleInstance();
+
+        builder.RegisterType<IgccNextPathFinder>().As<IIgccNextPathFinder>().SingleInstance();
+        builder.RegisterType<IdsaPathFinder>().As<IIdsaPathFinder>().SingleInstance();
+        builder.RegisterType<IdcaPathFinder>().As<IIdcaPathFinder>().SingleInstance();
+        builder.RegisterType<EgPathFinder>().As<IEgPathFinder>().SingleInstance();
+
+        builder.RegisterType<ComponentInstallTypeDefiner>().As<IComponentInstallTypeDefiner>().SingleInstance();
+        builder.RegisterType<CommonInternetStatus>().As<ICommonInternetStatus>().SingleInstance();
+        builder.RegisterType<IcipConsentRegKeyService>()
+            .As<IIcipConsentRegKeyChecker>().As<IIcipConsentRegKeySetter>().SingleInstance();
+        builder.RegisterType<EgSupportDefiner>().As<IEgSupportDefiner>().SingleInstance();
+
+        builder.RegisterType<CommandLineInstaller>().As<ICommandLineInstaller>().SingleInstance();
+        builder.RegisterType<MsiInstaller>().As<IMsiInstaller>().SingleInstance();
+        builder.RegisterType<FileInstaller>().As<IFileInstaller>().SingleInstance();
+        builder.RegisterType<IgccNextInstaller>().As<IIgccNextInstaller>().SingleInstance();
+        builder.RegisterType<IdsaInstaller>().As<IIdsaInstaller>().SingleInstance();
+        builder.RegisterType<IdcaInstaller>().As<IIdcaInstaller>().SingleInstance();
+        builder.RegisterType<EgInstaller>().As<IEgInstaller>().SingleInstance();
+
+        // Possibility and visibility managers; each stops at the first of its checkers that says
+        // no. The support assistant and the improvement program are listed whenever bundled.
+        builder.RegisterType<InstallTypePossibilityChecker>()
+            .As<IIgccNextInstallPossibilityChecker>()
+            .As<IIdsaInstallPossibilityChecker>()
+            .As<IIdcaInstallPossibilityChecker>()
+            .SingleInstance();
+        builder.RegisterType<IgccNextInstallPossibilityManager>().As<IIgccNextInstallPossibilityManager>().SingleInstance();
+        builder.RegisterType<LiteInstallerInternetChecker>().As<IIgccNextInstallPossibilityChecker>().SingleInstance();
+        builder.RegisterType<IdsaInstallPossibilityManager>().As<IIdsaInstallPossibilityManager>().SingleInstance();
+        builder.RegisterType<IdcaInstallPossibilityManager>().As<IIdcaInstallPossibilityManager>().SingleInstance();
+        builder.RegisterType<EgInstallPossibilityManager>().As<IEgInstallPossibilityManager>().SingleInstance();
+        builder.RegisterType<SupportedDeviceChecker>().As<IEgInstallPossibilityChecker>().SingleInstance();
+        builder.RegisterType<IdsaVisibilityManager>().As<IIdsaVisibilityManager>().SingleInstance();
+        builder.RegisterType<IdcaVisibilityManager>().As<IIdcaVisibilityManager>().SingleInstance();
 
         builder.RegisterType<IgccNextTypeDefiner>().As<IIgccNextTypeDefiner>().SingleInstance();
         builder.RegisterType<IgccNextVisibilityManager>().As<IIgccNextVisibilityManager>().SingleInstance();
