@@ -18,7 +18,6 @@ using Installer.Services.ComponentsServices.ComponentsHelpers.GeneralHelpers.Fil
 using Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaInstaller;
 using Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaInstaller.IcipConsentRegKeyServices;
 using Installer.Services.ComponentsServices.ComponentsInstaller;
-using Installer.Services.UserInterfaceServices.Helpers;
 using Installer.ViewModels;
 using Installer.ViewModels.InstallerStages;
 using Xunit;
@@ -215,7 +214,6 @@ public sealed class ComponentsTests : IDisposable
             .As<IAppInstalledVersionCollector>().As<IAppInstallerVersionCollector>();
         builder.RegisterInstance(new Consent(_consentAccepted))
             .As<IIcipConsentRegKeyChecker>().As<IIcipConsentRegKeySetter>();
-        builder.RegisterInstance(new Browser()).As<IBrowserLinkOpener>();
         overrides?.Invoke(builder);
     });
 
@@ -281,13 +279,6 @@ public sealed class ComponentsTests : IDisposable
         {
             Ran = [filePath, .. additionalParams];
             return exitCode;
-        }
-    }
-
-    private sealed class Browser : IBrowserLinkOpener
-    {
-        public void OpenLinkInBrowser(object obj)
-        {
         }
     }
 }
