@@ -236,15 +236,6 @@ public sealed class ComponentsTests : IDisposable
         Assert.Equal((controlCenter, supportAssistant, powerSaver), (igccNext.IsSelected, idsa.IsSelected, eg.IsSelected));
     }
 
-    private sealed class InstallerFolder(string folder) : IInstallerLocator
-    {
-        public string? GetInstallerExeLocation() => folder;
-
-        public string? GetInstallerExeLocationWithFileName() => Path.Combine(folder, "Installer.exe");
-
-        public DirectoryInfo? LocateInstallerDirectory() => new(folder);
-    }
-
     private sealed class MachineDevices(string deviceId) : IDevicesReader
     {
         public ICollection<IDevice> ReadDevices() =>

@@ -18,11 +18,17 @@ internal static class FlowContainer
     public static readonly IInfFile DisplayInf = new InfFile("display.inf", new Version(2, 0, 0, 0), "Display", "Vendor", new[] { @"PCI\VEN_1234&DEV_0001" });
     public static readonly IInfFile AudioInf = new InfFile("audio.inf", new Version(2, 0, 0, 0), "MEDIA", "Vendor", new[] { @"HDAUDIO\VEN_1234&DEV_0002" });
 
-    public static IContainer Build(params IDevice[] devices) => ContainerConfig.Configure(builder =>
+    public static IContainer Build(params IDevice[] devices) => Build(null, devices);
+
+    /// <summary>
+    /// As <see cref="Build(IDevice[])"/>, with the test's own registrations last.
+    /// </summary>
+    public static IContainer Build(Action<ContainerBuilder>? overrides, params IDevice[] devices) => ContainerConfig.Configure(builder =>
     {
         builder.RegisterInstance<IDevicesReader>(new DevicesReader(devices));
         builder.RegisterInstance<IInstallerDriverCollector>(new DriverCollector());
         builder.RegisterInstance<IIcipConsentRegKeySetter>(new ConsentRegKeySetter());
+        overrides?.Invoke(builder);
     });
 
     /// <summary>
