@@ -1,5 +1,6 @@
 using Installer.Core.Services.Locators.FileLocator;
 using Installer.Core.Services.Locators.InstallerLocator;
+using Installer.Services.ComponentsServices.ComponentsHelpers.GeneralHelpers.BundledFilePathFinder;
 
 namespace Installer.Services.ComponentsServices.ComponentsHelpers.EgComponentHelpers.EgPathFinder;
 
@@ -7,23 +8,11 @@ namespace Installer.Services.ComponentsServices.ComponentsHelpers.EgComponentHel
 /// Finds the gaming power saver's installer in the installer's folder tree; null when it is not
 /// bundled.
 /// </summary>
-public class EgPathFinder : IEgPathFinder
+public class EgPathFinder : BundledFilePathFinder, IEgPathFinder
 {
-    private readonly IInstallerLocator _installerLocator;
-    private readonly IFileLocator _fileLocator;
-
-    public EgPathFinder(IInstallerLocator installerLocator, IFileLocator fileLocator)
+    public EgPathFinder(IInstallerLocator installerLocator, IFileLocator fileLocator) : base(installerLocator, fileLocator)
     {
-        _installerLocator = installerLocator;
-        _fileLocator = fileLocator;
     }
 
-    public string? GetPath()
-    {
-        string? installerDirectory = _installerLocator.GetInstallerExeLocation();
-
-        return installerDirectory is null
-            ? null
-            : _fileLocator.GetFiles(installerDirectory, Constants.EgInstallerFileName, 1).FirstOrDefault();
-    }
+    public string? GetPath() => FindBundledFile(Constants.EgInstallerFileName);
 }

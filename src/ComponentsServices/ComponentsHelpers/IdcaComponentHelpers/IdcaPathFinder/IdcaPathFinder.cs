@@ -1,5 +1,6 @@
 using Installer.Core.Services.Locators.FileLocator;
 using Installer.Core.Services.Locators.InstallerLocator;
+using Installer.Services.ComponentsServices.ComponentsHelpers.GeneralHelpers.BundledFilePathFinder;
 
 namespace Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaPathFinder;
 
@@ -7,23 +8,11 @@ namespace Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentH
 /// Finds the improvement program's installer in the installer's folder tree; null when it is not
 /// bundled.
 /// </summary>
-public class IdcaPathFinder : IIdcaPathFinder
+public class IdcaPathFinder : BundledFilePathFinder, IIdcaPathFinder
 {
-    private readonly IInstallerLocator _installerLocator;
-    private readonly IFileLocator _fileLocator;
-
-    public IdcaPathFinder(IInstallerLocator installerLocator, IFileLocator fileLocator)
+    public IdcaPathFinder(IInstallerLocator installerLocator, IFileLocator fileLocator) : base(installerLocator, fileLocator)
     {
-        _installerLocator = installerLocator;
-        _fileLocator = fileLocator;
     }
 
-    public string? GetIdcaComponentPath()
-    {
-        string? installerDirectory = _installerLocator.GetInstallerExeLocation();
-
-        return installerDirectory is null
-            ? null
-            : _fileLocator.GetFiles(installerDirectory, Constants.IdcaInstallerFileName, 1).FirstOrDefault();
-    }
+    public string? GetIdcaComponentPath() => FindBundledFile(Constants.IdcaInstallerFileName);
 }

@@ -1,5 +1,6 @@
 using Installer.Core.Services.Locators.FileLocator;
 using Installer.Core.Services.Locators.InstallerLocator;
+using Installer.Services.ComponentsServices.ComponentsHelpers.GeneralHelpers.BundledFilePathFinder;
 
 namespace Installer.Services.ComponentsServices.ComponentsHelpers.IdsaComponentHelpers.IdsaPathFinder;
 
@@ -7,23 +8,11 @@ namespace Installer.Services.ComponentsServices.ComponentsHelpers.IdsaComponentH
 /// Finds the support assistant's installer in the installer's folder tree; null when it is not
 /// bundled.
 /// </summary>
-public class IdsaPathFinder : IIdsaPathFinder
+public class IdsaPathFinder : BundledFilePathFinder, IIdsaPathFinder
 {
-    private readonly IInstallerLocator _installerLocator;
-    private readonly IFileLocator _fileLocator;
-
-    public IdsaPathFinder(IInstallerLocator installerLocator, IFileLocator fileLocator)
+    public IdsaPathFinder(IInstallerLocator installerLocator, IFileLocator fileLocator) : base(installerLocator, fileLocator)
     {
-        _installerLocator = installerLocator;
-        _fileLocator = fileLocator;
     }
 
-    public string? GetIdsaComponentPath()
-    {
-        string? installerDirectory = _installerLocator.GetInstallerExeLocation();
-
-        return installerDirectory is null
-            ? null
-            : _fileLocator.GetFiles(installerDirectory, Constants.IdsaInstallerFileName, 1).FirstOrDefault();
-    }
+    public string? GetIdsaComponentPath() => FindBundledFile(Constants.IdsaInstallerFileName);
 }

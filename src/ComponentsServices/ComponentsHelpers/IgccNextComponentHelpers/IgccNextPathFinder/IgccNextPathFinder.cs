@@ -1,5 +1,6 @@
 using Installer.Core.Services.Locators.FileLocator;
 using Installer.Core.Services.Locators.InstallerLocator;
+using Installer.Services.ComponentsServices.ComponentsHelpers.GeneralHelpers.BundledFilePathFinder;
 
 namespace Installer.Services.ComponentsServices.ComponentsHelpers.IgccNextComponentHelpers.IgccNextPathFinder;
 
@@ -7,23 +8,11 @@ namespace Installer.Services.ComponentsServices.ComponentsHelpers.IgccNextCompon
 /// Finds the control center's installer in the installer's folder tree; null when it is not
 /// bundled.
 /// </summary>
-public class IgccNextPathFinder : IIgccNextPathFinder
+public class IgccNextPathFinder : BundledFilePathFinder, IIgccNextPathFinder
 {
-    private readonly IInstallerLocator _installerLocator;
-    private readonly IFileLocator _fileLocator;
-
-    public IgccNextPathFinder(IInstallerLocator installerLocator, IFileLocator fileLocator)
+    public IgccNextPathFinder(IInstallerLocator installerLocator, IFileLocator fileLocator) : base(installerLocator, fileLocator)
     {
-        _installerLocator = installerLocator;
-        _fileLocator = fileLocator;
     }
 
-    public string? GetPath()
-    {
-        string? installerDirectory = _installerLocator.GetInstallerExeLocation();
-
-        return installerDirectory is null
-            ? null
-            : _fileLocator.GetFiles(installerDirectory, Constants.IgccNextInstallerFileName, 1).FirstOrDefault();
-    }
+    public string? GetPath() => FindBundledFile(Constants.IgccNextInstallerFileName);
 }

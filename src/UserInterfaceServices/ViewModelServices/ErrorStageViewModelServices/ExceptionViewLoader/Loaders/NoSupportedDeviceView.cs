@@ -1,34 +1,24 @@
-using System.Windows.Input;
 using Installer.Core.Models.Enums;
 using Installer.Core.Resources.Languages;
-using Installer.MVVM.Common;
 using Installer.Services.ApplicationServices.AppCloser;
 
 namespace Installer.Services.UserInterfaceServices.ViewModelServices.ErrorStageViewModelServices.ExceptionViewLoader.Loaders;
 
 /// <summary>
-/// No device the installer supports and no driver it can uninstall: the installer can only close,
-/// reporting the device as missing.
+/// No device the installer supports and no driver it can uninstall: the installer closes, reporting
+/// the device as missing.
 /// </summary>
-public class NoSupportedDeviceView : IExceptionViewable
+public class NoSupportedDeviceView : ClosingExceptionView
 {
-    private readonly IAppCloser _appCloser;
-
-    public NoSupportedDeviceView(IAppCloser appCloser)
+    public NoSupportedDeviceView(IAppCloser appCloser) : base(appCloser)
     {
-        _appCloser = appCloser;
     }
 
-    public HandledExceptionType HandledExceptionType => HandledExceptionType.NeitherSupportedDevicePresentNorDriverUsedByInstaller;
+    public override HandledExceptionType HandledExceptionType => HandledExceptionType.NeitherSupportedDevicePresentNorDriverUsedByInstaller;
 
-    public string Header => Lang.ExceptionView_NoSupportedDeviceHeader;
+    public override string Header => Lang.ExceptionView_NoSupportedDeviceHeader;
 
-    public string Description => Lang.ExceptionView_NoSupportedDeviceDescription;
+    public override string Description => Lang.ExceptionView_NoSupportedDeviceDescription;
 
-    public Dictionary<string, ICommand> Buttons => new()
-    {
-        [Lang.ExceptionView_CloseButton] = new RelayCommand(() => _appCloser.CloseApp(ExitCode))
-    };
-
-    public WinExitCodes ExitCode => WinExitCodes.DeviceMissing;
+    public override WinExitCodes ExitCode => WinExitCodes.DeviceMissing;
 }

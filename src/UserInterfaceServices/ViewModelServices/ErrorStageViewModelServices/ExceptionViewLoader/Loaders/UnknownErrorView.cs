@@ -1,33 +1,23 @@
-using System.Windows.Input;
 using Installer.Core.Models.Enums;
 using Installer.Core.Resources.Languages;
-using Installer.MVVM.Common;
 using Installer.Services.ApplicationServices.AppCloser;
 
 namespace Installer.Services.UserInterfaceServices.ViewModelServices.ErrorStageViewModelServices.ExceptionViewLoader.Loaders;
 
 /// <summary>
-/// An unexpected error: the installer can only close, with a fatal exit code.
+/// An unexpected error: the installer closes with a fatal exit code.
 /// </summary>
-public class UnknownErrorView : IExceptionViewable
+public class UnknownErrorView : ClosingExceptionView
 {
-    private readonly IAppCloser _appCloser;
-
-    public UnknownErrorView(IAppCloser appCloser)
+    public UnknownErrorView(IAppCloser appCloser) : base(appCloser)
     {
-        _appCloser = appCloser;
     }
 
-    public HandledExceptionType HandledExceptionType => HandledExceptionType.UnknownError;
+    public override HandledExceptionType HandledExceptionType => HandledExceptionType.UnknownError;
 
-    public string Header => Lang.ExceptionView_FatalfailureHeader;
+    public override string Header => Lang.ExceptionView_FatalfailureHeader;
 
-    public string Description => Lang.ExceptionView_FatalFailureDescription;
+    public override string Description => Lang.ExceptionView_FatalFailureDescription;
 
-    public Dictionary<string, ICommand> Buttons => new()
-    {
-        [Lang.ExceptionView_CloseButton] = new RelayCommand(() => _appCloser.CloseApp(ExitCode))
-    };
-
-    public WinExitCodes ExitCode => WinExitCodes.Fatal;
+    public override WinExitCodes ExitCode => WinExitCodes.Fatal;
 }
