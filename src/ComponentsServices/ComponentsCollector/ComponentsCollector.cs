@@ -1,4 +1,5 @@
 using Installer.Core.Models;
+using Installer.Core.Services.CommandLineArgsParser;
 using Installer.Services.ComponentsServices.ComponentsCollector.ComponentCreators;
 using Installer.Services.ComponentsServices.ComponentsCollector.ComponentModels.GeneralInterfaces;
 
@@ -6,14 +7,15 @@ namespace Installer.Services.ComponentsServices.ComponentsCollector;
 
 /// <summary>
 /// The components of every registered creator, in registration order; creators of add-ons that
-/// are not bundled give none.
+/// are not bundled give none, and none are collected with the NoExtras switch.
 /// </summary>
 public class ComponentsCollector : IComponentsCollector
 {
-    public ComponentsCollector(IEnumerable<IComponentCreator> componentCreators)
+    public ComponentsCollector(IEnumerable<IComponentCreator> componentCreators, IArgsParserService argsParserService)
     {
         AvailableExtras = new AsyncLazy<ICollection<IComponent>>(() => Task.FromResult<ICollection<IComponent>>(
             componentCreators
+                .Where(_ => !argsParserService.ParsedSwitches.NoExtras)
                 .Select(creator => creator.CreateComponent())
                 .Where(component => component is not null)
                 .ToList()));

@@ -6,6 +6,7 @@ using Installer.Core.Utilities.Logging;
 using Installer.Models.Enums;
 using Installer.Models.InstallationStages;
 using Installer.Models.StageHelpers;
+using Installer.MVVM.Common;
 using Installer.Services.ApplicationServices.AppCloser;
 using Installer.Services.UserInterfaceServices.PreCheckProtectors.ErrorProtectors.DeviceCorruptionChecker.Validators;
 using Installer.Services.UserInterfaceServices.ScenarioPreDefiner;
@@ -20,6 +21,11 @@ namespace Installer.ViewModels;
 public class MainWindowViewModel : BaseViewModel
 {
     private BaseViewModel? _currentStage;
+
+    /// <summary>
+    /// In auto-install mode, the update stage whose installation starts once it is displayed.
+    /// </summary>
+    private UpdateStageViewModel? _autoInstallStage;
 
     public static MainWindowViewModel Instance { get; } = new();
 
@@ -69,11 +75,16 @@ public class MainWindowViewModel : BaseViewModel
                 await task();
             }
         }
+
+        if (ReferenceEquals(stage, _autoInstallStage))
+        {
+            await ((IAsyncCommand)_autoInstallStage.StartCmd).ExecuteAsync();
+        }
     }
 
     /// <summary>
-    /// Displays the first stage: in auto-install mode the update stage, whose installation starts at
-    /// once; otherwise the terms stage, followed by the stage the predicted scenario needs.
+    /// Displays the first stage, the terms stage, followed in auto-install mode by the update stage,
+    /// whose installation starts at once; otherwise by the stage the predicted scenario needs.
     /// </summary>
     public async Task DisplayStartStageAsync()
     {
@@ -81,9 +92,8 @@ public class MainWindowViewModel : BaseViewModel
         if (container.Resolve<IArgsParserService>().ParsedSwitches.AutoInstallMode ==
             Constants.AutoInstallMode_InstallationStage_StartInstallation)
         {
-            var updateStage = new UpdateStageViewModel(new UpdateStagePayLoad());
-            await DisplayStageAsync(updateStage);
-            updateStage.StartCmd.Execute(null);
+            _autoInstallStage = new UpdateStageViewModel(new UpdateStagePayLoad());
+            await DisplayStageAsync(new TermsAndConditionsStageViewModel(_autoInstallStage));
             return;
         }
 

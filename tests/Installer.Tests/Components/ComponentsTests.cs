@@ -27,7 +27,7 @@ namespace Installer.Tests.Components;
 /// <summary>
 /// The add-on installers are shell scripts in a temporary installer folder; each one appends its
 /// file name to a log and exits with the code it was given. The folder also holds a driver INF
-/// file that supports the one display device the machine stand-in reports.
+/// file that supports the one display device, of generation 12, that the devices stand-in reports.
 /// </summary>
 public sealed class ComponentsTests : IDisposable
 {
@@ -35,14 +35,13 @@ public sealed class ComponentsTests : IDisposable
 
     private readonly string _folder = Directory.CreateTempSubdirectory().FullName;
     private readonly Dictionary<string, Version> _installedVersions = new();
-    private string _deviceId = "4680";
     private bool _consentAccepted;
 
     public ComponentsTests()
     {
         File.WriteAllText(Path.Combine(_folder, "display.inf"),
             "[Version]\nClass=Display\nProvider=Vendor\n[Manufacturer]\nVendor=Models\n" +
-            "[Models]\nNew=Install, PCI\\VEN_1234&DEV_4680\nOld=Install, PCI\\VEN_1234&DEV_3E92\n");
+            "[Models]\nNew=Install, PCI\\VEN_1234&DEV_4680\n");
     }
 
     private string RanLog => Path.Combine(_folder, "ran.log");
@@ -169,21 +168,6 @@ public sealed class ComponentsTests : IDisposable
             (definer.IsFreshInstall(path), definer.IsUpdate(path), definer.IsEqual(path), definer.IsDowngrade(path)));
     }
 
-    [Theory]
-    [InlineData("4680", true)]
-    [InlineData("3E92", false)]
-    public async Task GamingPowerSaverNeedsADisplayDeviceOfGeneration12OrNewer(string deviceId, bool possible)
-    {
-        _deviceId = deviceId;
-        Bundle(Constants.EgInstallerFileName);
-        ConfigureContainer();
-
-        var powerSaver = Assert.IsAssignableFrom<IEnduranceGamingComponent>(
-            Assert.Single(await ContainerConfig.Container.Resolve<IComponentsCollector>().AvailableExtras));
-
-        Assert.Equal(possible, powerSaver.IsInstallationPossible());
-    }
-
     /// <summary>
     /// The support assistant lies in a sub-folder; the control center's installer is as large as
     /// the full one (sparse), so it needs no connection.
@@ -209,10 +193,11 @@ public sealed class ComponentsTests : IDisposable
     private void ConfigureContainer(Action<ContainerBuilder>? overrides = null) => ContainerConfig.Configure(builder =>
     {
         builder.RegisterInstance(new InstallerFolder(_folder)).As<IInstallerLocator>();
-        builder.RegisterInstance(new MachineDevices(_deviceId)).As<IDevicesReader>();
+        builder.RegisterInstance(new PresentDevices(
+            new Device("Display", "D1", DeviceType.Display, new[] { "PCI\\VEN_1234&DEV_4680" }, null, 0))).As<IDevicesReader>();
         builder.RegisterInstance(new Versions(_installedVersions))
             .As<IAppInstalledVersionCollector>().As<IAppInstallerVersionCollector>();
-        builder.RegisterInstance(new Consent(_consentAccepted))
+        builder.RegisterInstance(new Recorder(_consentAccepted))
             .As<IIcipConsentRegKeyChecker>().As<IIcipConsentRegKeySetter>();
         overrides?.Invoke(builder);
     });
@@ -236,12 +221,6 @@ public sealed class ComponentsTests : IDisposable
         Assert.Equal((controlCenter, supportAssistant, powerSaver), (igccNext.IsSelected, idsa.IsSelected, eg.IsSelected));
     }
 
-    private sealed class MachineDevices(string deviceId) : IDevicesReader
-    {
-        public ICollection<IDevice> ReadDevices() =>
-            new IDevice[] { new Device("Display", "D1", DeviceType.Display, new[] { $"PCI\\VEN_1234&DEV_{deviceId}" }, null, 0) };
-    }
-
     /// <summary>
     /// Every installer file is of version 2.0; installed versions are kept by installer file name.
     /// </summary>
@@ -251,15 +230,6 @@ public sealed class ComponentsTests : IDisposable
             installed.GetValueOrDefault(Path.GetFileName(installerPath));
 
         Version? IAppInstallerVersionCollector.Collect(string installerPath) => InstallerVersion;
-    }
-
-    private sealed class Consent(bool accepted) : IIcipConsentRegKeyChecker, IIcipConsentRegKeySetter
-    {
-        public bool IsConsentAlreadyAccepted() => accepted;
-
-        public bool AcceptConsent() => true;
-
-        public bool DeclineConsent() => true;
     }
 
     private sealed class CommandLine(int exitCode) : ICommandLineInstaller

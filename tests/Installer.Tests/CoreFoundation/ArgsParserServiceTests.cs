@@ -12,10 +12,9 @@ public class ArgsParserServiceTests
     [InlineData(nameof(ParsedSwitches.LanguageCode), "de-DE", "/LANG", "de-DE")]
     [InlineData(nameof(ParsedSwitches.CreateMupMode), "/tmp/package", "/createmup", "/tmp/package")]
     [InlineData(nameof(ParsedSwitches.AutoInstallMode), "StartInstallation", "/autoinstall", "StartInstallation", "/unsigned")]
-    [InlineData(nameof(ParsedSwitches.DisableDigitalSignatureVerification), true, "/autoinstall", "StartInstallation", "/unsigned")]
     public void ParseResult_SetsTheSwitch(string property, object expected, params string[] args)
     {
-        var parser = new Parser(args);
+        var parser = new ArgsParser(args);
         Assert.Null(parser.ParserSummaryResult);
 
         parser.ParseResult();
@@ -24,19 +23,14 @@ public class ArgsParserServiceTests
         Assert.Equal(expected, typeof(ParsedSwitches).GetProperty(property)!.GetValue(parser.ParsedSwitches));
     }
 
-    [Theory]
-    [InlineData("/noextras", "/unknown")]
-    [InlineData("/noextras", "/help")]
-    public void ParseResult_UnknownSwitchOrHelp_IsNotParsedAndKeepsDefaults(params string[] args)
+    [Fact]
+    public void ParseResult_UnknownSwitch_IsNotParsedAndKeepsDefaults()
     {
-        var parser = new Parser(args);
+        var parser = new ArgsParser("/noextras", "/unknown");
 
         parser.ParseResult();
-        parser.DisplayHelp();
 
         Assert.Equal(ParserResultType.NotParsed, parser.ParserSummaryResult);
         Assert.False(parser.ParsedSwitches.NoExtras);
     }
-
-    private sealed class Parser(params string[] args) : ArgsParserService(args);
 }

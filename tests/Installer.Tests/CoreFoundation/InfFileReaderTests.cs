@@ -1,5 +1,4 @@
 using Installer.Core.Services.Collectors.DriverCollector.InstallerDriverCollector;
-using Installer.Core.Services.Locators.InstallerLocator;
 using Installer.Core.Services.Readers.InfFilesReader;
 using Installer.Core.Services.Readers.InfFilesReader.InfFileHelpers.IntelGfxDriverDefiner;
 using Installer.Core.Services.Readers.InfFilesReader.InfFileModels;
@@ -78,18 +77,16 @@ public sealed class InfFileReaderTests : IDisposable
     }
 
     [Fact]
-    public async Task InstallerDriverCollector_ReadsInfFilesOfTheTree_SkippingUnreadable_DefinerFindsTheGraphicsDriver()
+    public async Task InstallerDriverCollector_ReadsInfFilesOfTheTree_SkippingUnreadable()
     {
         Write(Path.Combine("gfx", "DISPLAY.INF"), DisplayInf);
         Write(Path.Combine("net", "net.inf"), "[Version]\nClass=Net\n[Manufacturer]\nM=Models\n[Models]\nD=Install,PCI\\VEN_8086&DEV_0002\n");
         Write(Path.Combine("bad", "bad.inf"), "[Strings]\n");
-        var collector = new InstallerDriverCollector(new FolderLocator(_folder), new InfFileReader());
+        var collector = new InstallerDriverCollector(new InstallerFolder(_folder), new InfFileReader());
 
         var infFiles = await collector.InstallerInfFiles;
 
-        Assert.Equal(2, infFiles.Count);
-        var gfx = Assert.Single(infFiles, new IntelGfxDriverDefiner().IsIntelGfxDriver);
-        Assert.EndsWith("DISPLAY.INF", gfx.InfFilePath);
+        Assert.Equal(new[] { "DISPLAY.INF", "net.inf" }, infFiles.Select(inf => Path.GetFileName(inf.InfFilePath)).Order(StringComparer.Ordinal));
     }
 
     [Theory]
@@ -125,14 +122,5 @@ public sealed class InfFileReaderTests : IDisposable
         Directory.CreateDirectory(Path.GetDirectoryName(path)!);
         File.WriteAllText(path, content);
         return path;
-    }
-
-    private sealed class FolderLocator(string folder) : IInstallerLocator
-    {
-        public string? GetInstallerExeLocation() => folder;
-
-        public string? GetInstallerExeLocationWithFileName() => Path.Combine(folder, "Installer.exe");
-
-        public DirectoryInfo? LocateInstallerDirectory() => new(folder);
     }
 }

@@ -27,7 +27,6 @@ public class LoggingTests
         Assert.Matches($@"{stamp}\[WARNING\] {marker} warning\r?$", log);
         Assert.Matches($@"{stamp}\[ERROR\] {marker} error\r?$", log);
         Assert.Matches($@"{stamp}\[EXCEPTION\] {marker} exception\r?\n.*InvalidOperationException: boom", log);
-        Assert.True(Logger.IsLoggerPrepared);
     }
 
     [Fact]

@@ -1,6 +1,8 @@
 using System.Reflection;
+using Autofac;
 using Installer.Core.Services.Collectors.AppsCollector.AppVersionCollector.AppInstalledVersionCollector;
 using Installer.Core.Services.Collectors.AppsCollector.AppVersionCollector.AppInstallerVersionCollector;
+using Installer.Services.ComponentsServices.ComponentsHelpers.GeneralHelpers.ComponentInstallTypeDefiner;
 using Xunit;
 
 namespace Installer.Tests.CoreWindows;
@@ -34,7 +36,7 @@ public class AppVersionCollectorTests
     }
 
     [Theory]
-    [InlineData(true, "2.5.1", "2.5.1")]
+    [InlineData(true, "2.5.1", "2.5.1.0")]
     [InlineData(true, "2.5.1.7 (beta)", "2.5.1.7")]
     [InlineData(true, "unknown", null)]
     [InlineData(false, "2.5.1", null)]
@@ -47,6 +49,21 @@ public class AppVersionCollectorTests
             (sameName ? productName.ToUpperInvariant() : "Other product", displayVersion));
 
         Assert.Equal(expected, collector.Collect(TestAssembly.Location)?.ToString());
+    }
+
+    /// <summary>
+    /// Uninstall entries often give three parts where the installer file gives four.
+    /// </summary>
+    [Fact]
+    public void InstalledVersionWithoutItsLastPartEqualsTheInstallersVersion()
+    {
+        var productName = TestAssembly.GetCustomAttribute<AssemblyProductAttribute>()!.Product;
+        var installerVersion = new AppInstallerVersionCollector().Collect(TestAssembly.Location)!;
+        var definer = ContainerConfig.Configure(builder => builder.RegisterInstance<IAppInstalledVersionCollector>(
+                new TestInstalledVersionCollector((productName, installerVersion.ToString(3)))))
+            .Resolve<IComponentInstallTypeDefiner>();
+
+        Assert.Equal((true, false), (definer.IsEqual(TestAssembly.Location), definer.IsUpdate(TestAssembly.Location)));
     }
 
     private sealed class TestInstalledVersionCollector(params (string?, string?)[] entries) : AppInstalledVersionCollector

@@ -10,7 +10,7 @@ namespace Installer.Tests.CoreWindows;
 public class DeviceGenerationDeterminerTests
 {
     [Theory]
-    [InlineData("PCI\\VEN_1234&DEV_56A0&SUBSYS_1", DeviceType.Display, true, true)]
+    [InlineData("PCI\\VEN_1234&DEV_56B1&SUBSYS_1", DeviceType.Display, true, true)]
     [InlineData("pci\\ven_1234&dev_9a49", DeviceType.Display, true, false)]
     [InlineData("PCI\\VEN_1234&DEV_3E92", DeviceType.Display, false, false)]
     [InlineData("HDAUDIO\\FUNC_01&VEN_1234&DEV_5690", DeviceType.Audio, false, false)]

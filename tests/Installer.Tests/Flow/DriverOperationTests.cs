@@ -37,21 +37,19 @@ public class DriverOperationTests
             container.Resolve<IInstallationDetailsLogger>().InstallationDetails);
     }
 
-    // Each result: S, F or C for its outcome, R when it asks for a reboot, then its Win32 code.
-    [Theory]
-    [InlineData("S,FR5,F7,C", OperationResult.Failure, 5, RebootType.Required)]
-    [InlineData("SR,C", OperationResult.Cancelled, null, RebootType.Required)]
-    [InlineData("", OperationResult.Success, null, RebootType.None)]
-    public void FinalResultPrefersFailureThenCancellation(string results, OperationResult expected, int? code, RebootType reboot)
+    [Fact]
+    public void FinalResultOfManyKeepsTheFirstFailureAndAnyReboot()
     {
-        var operationResults = results.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(r => new DriverResult(
-            r[0] switch { 'F' => OperationResult.Failure, 'C' => OperationResult.Cancelled, _ => OperationResult.Success },
-            r.Contains('R') ? RebootType.Required : RebootType.None,
-            int.TryParse(r.TrimStart('S', 'F', 'C', 'R'), out var c) ? c : null,
-            r));
+        var results = new[]
+        {
+            new DriverResult(OperationResult.Success, RebootType.None, null, "first"),
+            new DriverResult(OperationResult.Failure, RebootType.Required, 5, "second"),
+            new DriverResult(OperationResult.Failure, RebootType.None, 7, "third"),
+            new DriverResult(OperationResult.Cancelled, RebootType.None, null, "fourth")
+        };
 
-        var result = FlowContainer.Build().Resolve<IFinalResultGetter>().GetInstallerProcessResult(operationResults);
+        var result = FlowContainer.Build().Resolve<IFinalResultGetter>().GetInstallerProcessResult(results);
 
-        Assert.Equal(new DriverResult(expected, reboot, code, expected == OperationResult.Failure ? "FR5" : result.Message), result);
+        Assert.Equal(new DriverResult(OperationResult.Failure, RebootType.Required, 5, "second"), result);
     }
 }

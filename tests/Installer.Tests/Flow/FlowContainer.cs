@@ -16,7 +16,7 @@ namespace Installer.Tests.Flow;
 internal static class FlowContainer
 {
     public static readonly IInfFile DisplayInf = new InfFile("display.inf", new Version(2, 0, 0, 0), "Display", "Vendor", new[] { @"PCI\VEN_1234&DEV_0001" });
-    public static readonly IInfFile AudioInf = new InfFile("audio.inf", new Version(2, 0, 0, 0), "MEDIA", "Vendor", new[] { @"HDAUDIO\VEN_1234&DEV_0002" });
+    public static readonly IInfFile AudioInf = new InfFile("audio.inf", new Version(2, 0, 0, 0), "MEDIA", "Vendor", new[] { @"HDAUDIO\FUNC_01&VEN_1234&DEV_0002" });
 
     public static IContainer Build(params IDevice[] devices) => Build(null, devices);
 
@@ -25,9 +25,9 @@ internal static class FlowContainer
     /// </summary>
     public static IContainer Build(Action<ContainerBuilder>? overrides, params IDevice[] devices) => ContainerConfig.Configure(builder =>
     {
-        builder.RegisterInstance<IDevicesReader>(new DevicesReader(devices));
-        builder.RegisterInstance<IInstallerDriverCollector>(new DriverCollector());
-        builder.RegisterInstance<IIcipConsentRegKeySetter>(new ConsentRegKeySetter());
+        builder.RegisterInstance<IDevicesReader>(new PresentDevices(devices));
+        builder.RegisterInstance<IInstallerDriverCollector>(new InstallerInfs(DisplayInf, AudioInf));
+        builder.RegisterInstance<IIcipConsentRegKeySetter>(new Recorder());
         overrides?.Invoke(builder);
     });
 
@@ -49,21 +49,11 @@ internal static class FlowContainer
         return new Device($"{type} device", $"{type}\\1", type, inf.HardwareIds, infPath, problemCode);
     }
 
-    private sealed class DevicesReader(IDevice[] devices) : IDevicesReader
+    /// <summary>
+    /// The installer's INF files, in the order the folder walk meets them.
+    /// </summary>
+    internal sealed class InstallerInfs(params IInfFile[] infFiles) : IInstallerDriverCollector
     {
-        public ICollection<IDevice> ReadDevices() => devices;
-    }
-
-    private sealed class DriverCollector : IInstallerDriverCollector
-    {
-        public AsyncLazy<ICollection<IInfFile>> InstallerInfFiles { get; } =
-            new(() => Task.FromResult<ICollection<IInfFile>>(new[] { DisplayInf, AudioInf }));
-    }
-
-    private sealed class ConsentRegKeySetter : IIcipConsentRegKeySetter
-    {
-        public bool AcceptConsent() => true;
-
-        public bool DeclineConsent() => true;
+        public AsyncLazy<ICollection<IInfFile>> InstallerInfFiles { get; } = new(() => Task.FromResult<ICollection<IInfFile>>(infFiles));
     }
 }

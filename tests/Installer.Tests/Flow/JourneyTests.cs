@@ -2,18 +2,22 @@ using Autofac;
 using Installer.Core.Models.Enums;
 using Installer.Core.Resources.Languages;
 using Installer.Core.Services.AppRunner;
+using Installer.Core.Services.CommandLineArgsParser;
 using Installer.Core.Services.Locators.InstallerLocator;
 using Installer.Core.Services.Readers.DevicesReader.DeviceModels;
 using Installer.Core.Utilities;
 using Installer.Models.InstallationStages;
 using Installer.MVVM.Common;
 using Installer.Services.ApplicationServices.AppCloser;
+using Installer.Services.ApplicationServices.AppStartupPreparer;
+using Installer.Services.ApplicationServices.AppStartupPreparer.OtherOperations;
 using Installer.Services.ApplicationServices.SpecialModeServices.Modes.CreateMupMode.Copiers;
 using Installer.Services.ComponentsServices.ComponentsCollector.ComponentModels.BlankGfxDriver;
 using Installer.Services.ComponentsServices.ComponentsCollector.ComponentModels.GeneralInterfaces;
 using Installer.Services.ComponentsServices.ComponentsCollector.ComponentModels.Idca;
 using Installer.Services.ComponentsServices.ComponentsCollector.ComponentModels.IgccNext;
 using Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaInstaller.IcipConsentRegKeyServices;
+using Installer.Services.UserInterfaceServices.Helpers;
 using Installer.ViewModels;
 using Installer.ViewModels.InstallerStages;
 using Xunit;
@@ -68,15 +72,15 @@ public sealed class JourneyTests : IDisposable
     public async Task StartWithoutSupportedDisplayDeviceOffersToUninstallTheDevicesUsingTheDriver(int devices,
         bool isMessageVisible, bool isSelectionVisible)
     {
-        Build(Enumerable.Range(0, devices).Select(UnsupportedDeviceWithDriverInUse).ToArray());
-
-        await MainWindowViewModel.Instance.DisplayStartStageAsync();
+        await StartAsync(Array.Empty<string>(), Enumerable.Range(0, devices).Select(UnsupportedDeviceWithDriverInUse).ToArray());
         await Assert.IsType<TermsAndConditionsStageViewModel>(CurrentStage).AgreeTermsCmd.ExecuteAsync();
 
         if (devices == 0)
         {
-            Assert.Equal(HandledExceptionType.NeitherSupportedDevicePresentNorDriverUsedByInstaller,
-                Assert.IsType<ErrorStageViewModel>(CurrentStage).HandledExceptionType);
+            var errorStage = Assert.IsType<ErrorStageViewModel>(CurrentStage);
+            Assert.Equal(HandledExceptionType.NeitherSupportedDevicePresentNorDriverUsedByInstaller, errorStage.HandledExceptionType);
+            Assert.Single(errorStage.Buttons).Value.Execute(null);
+            Assert.Equal(new[] { "close DeviceMissing" }, _recorder.Calls);
             return;
         }
 
@@ -88,8 +92,7 @@ public sealed class JourneyTests : IDisposable
     [Fact]
     public async Task UninstallOfTheTickedDeviceRunsAndFinishes()
     {
-        Build(UnsupportedDeviceWithDriverInUse(0), UnsupportedDeviceWithDriverInUse(1));
-        await MainWindowViewModel.Instance.DisplayStartStageAsync();
+        await StartAsync(Array.Empty<string>(), UnsupportedDeviceWithDriverInUse(0), UnsupportedDeviceWithDriverInUse(1));
         await Assert.IsType<TermsAndConditionsStageViewModel>(CurrentStage).AgreeTermsCmd.ExecuteAsync();
         var uninstallStage = Assert.IsType<UninstallStageViewModel>(CurrentStage);
         var canExecuteChanged = 0;
@@ -105,7 +108,7 @@ public sealed class JourneyTests : IDisposable
     }
 
     [Fact]
-    public void FinishLaunchesTheControlCenterNowOrAfterTheRebootAndCloses()
+    public async Task FinishLaunchesTheControlCenterNowOrAfterTheRebootAndCloses()
     {
         var launcher = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles),
             Constants.IntelFolderSubPath, Constants.IgccNextLauncherFileName);
@@ -128,10 +131,8 @@ public sealed class JourneyTests : IDisposable
         try
         {
             finishStage.FinishCmd.Execute(null);
-            // Run once after the reboot needs the registry, which is absent here: the launch is lost
-            // and the installer still closes for the reboot. So does the automatic installation.
             finishStage.RebootCmd.Execute(null);
-            finishStage.RebootWithAutoInstallCmd.Execute(null);
+            await ((IAsyncCommand)finishStage.RebootWithAutoInstallCmd).ExecuteAsync();
         }
         finally
         {
@@ -139,8 +140,38 @@ public sealed class JourneyTests : IDisposable
         }
 
         Assert.True(finishStage.Model.IsIgccNextCheckboxVisible);
-        Assert.Equal(new[] { $"run {Path.GetFullPath(launcher)}", "close Success", "close SuccessRebootRequired, reboot" },
+        Assert.Equal(new[]
+            {
+                $"run {Path.GetFullPath(launcher)}", "close Success",
+                $"run once {Path.GetFullPath(launcher)}", "close SuccessRebootRequired, reboot",
+                "run once StartInstallation /unsigned", "close ERROR_RESTART_APPLICATION, reboot"
+            },
             _recorder.Calls.Select(c => c.Replace(launcher, Path.GetFullPath(launcher))));
+    }
+
+    [Fact]
+    public async Task NoExtrasInstallsTheDriverAloneWithoutAskingForConsent()
+    {
+        File.WriteAllText(Path.Combine(_folder, Constants.IdcaInstallerFileName), string.Empty);
+        await StartAsync(new[] { "/noextras" }, FlowContainer.Device(DeviceType.Display, "1.0.0.0"));
+
+        await Assert.IsType<TermsAndConditionsStageViewModel>(CurrentStage).AgreeTermsCmd.ExecuteAsync();
+        await ((IAsyncCommand)Assert.IsType<UpdateStageViewModel>(CurrentStage).StartCmd).ExecuteAsync();
+
+        var finishStage = Assert.IsType<OperationFinishStageViewModel>(CurrentStage);
+        Assert.Equal(new[] { Lang.InventedName_IntelGraphicsDriverLabel }, finishStage.Model.Components.Select(c => c.ComponentName));
+        Assert.Empty(_recorder.Calls);
+    }
+
+    [Fact]
+    public async Task AutoInstallStartsWithTheTermsAndInstallsOnceTheyAreAgreed()
+    {
+        await StartAsync(new[] { "/autoinstall", Constants.AutoInstallMode_InstallationStage_StartInstallation },
+            FlowContainer.Device(DeviceType.Display, "1.0.0.0"));
+
+        await Assert.IsType<TermsAndConditionsStageViewModel>(CurrentStage).AgreeTermsCmd.ExecuteAsync();
+
+        Assert.Equal(Lang.ExceptionView_InstallationFailedHeader, Assert.IsType<OperationFinishStageViewModel>(CurrentStage).Model.Header);
     }
 
     [Fact]
@@ -166,34 +197,22 @@ public sealed class JourneyTests : IDisposable
     private static IDevice UnsupportedDeviceWithDriverInUse(int index) =>
         ((Device)FlowContainer.Device(DeviceType.Display)) with { HardwareIds = new[] { $@"PCI\VEN_1234&DEV_F00{index}" }, DeviceInstancePath = $"D{index}" };
 
-    private IContainer Build(params IDevice[] devices) => FlowContainer.Build(builder =>
+    private IContainer Build(params IDevice[] devices) => Build(Array.Empty<string>(), devices);
+
+    private IContainer Build(string[] commandLine, params IDevice[] devices) => FlowContainer.Build(builder =>
     {
         builder.RegisterInstance(new InstallerFolder(_folder)).As<IInstallerLocator>();
-        builder.RegisterInstance(_recorder).As<IIcipConsentRegKeySetter>().As<IAppRunner>().As<IAppCloser>();
+        builder.RegisterInstance(new ArgsParser(commandLine)).As<IArgsParserService>();
+        builder.RegisterInstance(_recorder).As<IIcipConsentRegKeySetter>().As<IAppRunner>().As<IAppCloser>()
+            .As<ISystemStartupConfigurator>();
     }, devices);
 
     /// <summary>
-    /// Records the calls that leave the installer: the consent choice, programs run, the close.
+    /// Starts as the program does: reads the command line, then displays the first stage.
     /// </summary>
-    private sealed class Recorder : IIcipConsentRegKeySetter, IAppRunner, IAppCloser
+    private async Task StartAsync(string[] commandLine, params IDevice[] devices)
     {
-        public List<string> Calls { get; } = new();
-
-        public bool RestartFLowStarted => false;
-
-        public bool AcceptConsent() => Record("consent accepted");
-
-        public bool DeclineConsent() => Record("consent declined");
-
-        public bool Run(string appPath, params string[] arguments) => Record($"run {appPath}");
-
-        public void CloseApp(WinExitCodes exitCode, bool restartExplorerShell = false) =>
-            Record($"close {exitCode}{(restartExplorerShell ? ", reboot" : string.Empty)}");
-
-        private bool Record(string call)
-        {
-            Calls.Add(call);
-            return true;
-        }
+        Assert.True(Build(commandLine, devices).Resolve<IEnumerable<IStartupOperation>>().OfType<CommandLinePreparer>().Single().Execute());
+        await MainWindowViewModel.Instance.DisplayStartStageAsync();
     }
 }

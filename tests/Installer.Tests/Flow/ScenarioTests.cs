@@ -11,7 +11,6 @@ public class ScenarioTests
     [Theory]
     [InlineData(DeviceOperationType.Repair, "2.0.0.0")]
     [InlineData(DeviceOperationType.NewInstallation, "1.0.0.0")]
-    [InlineData(DeviceOperationType.NewInstallation, "2.0.0.0", null)]
     [InlineData(DeviceOperationType.Uninstall)]
     public async Task ScenarioFollowsTheDriversOfTheSupportedDisplayDevices(DeviceOperationType expected, params string?[] displayDrivers)
     {

@@ -6,8 +6,5 @@ namespace Installer.Core.WindowsApi.DbghelpApi;
 [Flags]
 public enum MINIDUMP_TYPE : uint
 {
-    Normal = 0x0,
-    WithDataSegs = 0x1,
-    WithFullMemory = 0x2,
-    WithHandleData = 0x4
+    WithFullMemory = 0x2
 }

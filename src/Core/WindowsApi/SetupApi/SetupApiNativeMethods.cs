@@ -11,6 +11,7 @@ internal static class SetupApiNativeMethods
     public const uint DIGCF_PRESENT = 0x2;
     public const uint SPDRP_DEVICEDESC = 0x0;
     public const uint SPDRP_HARDWAREID = 0x1;
+    public const uint SPDRP_COMPATIBLEIDS = 0x2;
     public const uint SPDRP_DRIVER = 0x9;
     public const uint SPDRP_FRIENDLYNAME = 0xC;
 

@@ -15,7 +15,6 @@ public class ConsentStagePayLoad
     public ConsentStagePayLoad(ConsentType consentType, bool isRegKeyFixed, ProgressBarViewModel progressBarViewModel)
     {
         ConsentType = consentType;
-        IsRegKeyFixed = isRegKeyFixed;
         NextStage = progressBarViewModel;
     }
 
@@ -25,15 +24,10 @@ public class ConsentStagePayLoad
     public ConsentStagePayLoad(ConsentType consentType, bool isUninstallation, UpdateStageViewModel updateStageViewModel)
     {
         ConsentType = consentType;
-        IsUninstallation = isUninstallation;
         NextStage = updateStageViewModel;
     }
 
     public ConsentType ConsentType { get; }
-
-    public bool IsRegKeyFixed { get; }
-
-    public bool IsUninstallation { get; }
 
     public BaseViewModel NextStage { get; }
 }

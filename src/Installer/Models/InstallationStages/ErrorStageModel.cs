@@ -1,10 +1,9 @@
 using System.Windows.Input;
-using Installer.Core.Models.Enums;
 
 namespace Installer.Models.InstallationStages;
 
 /// <summary>
-/// Texts, buttons and exit code of the error stage.
+/// Texts and buttons of the error stage.
 /// </summary>
 public class ErrorStageModel
 {
@@ -16,6 +15,4 @@ public class ErrorStageModel
     /// Button captions and their commands.
     /// </summary>
     public Dictionary<string, ICommand> Buttons { get; init; } = new();
-
-    public WinExitCodes ExitCode { get; init; }
 }

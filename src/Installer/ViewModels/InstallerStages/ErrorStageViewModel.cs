@@ -2,15 +2,12 @@ using System.Windows.Input;
 using Autofac;
 using Installer.Core.Models.Enums;
 using Installer.Models.InstallationStages;
-using Installer.MVVM.Common;
-using Installer.Services.ApplicationServices.AppCloser;
 using Installer.Services.UserInterfaceServices.ViewModelServices.ErrorStageViewModelServices.ExceptionViewLoader;
 
 namespace Installer.ViewModels.InstallerStages;
 
 /// <summary>
-/// The error stage of one handled exception type: its texts, its buttons, and closing with its exit
-/// code.
+/// The error stage of one handled exception type: its texts and its buttons.
 /// </summary>
 public class ErrorStageViewModel : BaseViewModel
 {
@@ -20,7 +17,6 @@ public class ErrorStageViewModel : BaseViewModel
     {
         HandledExceptionType = handledExceptionType;
         _errorStageModel = ContainerConfig.Container.Resolve<IExceptionViewLoader>().GetLoadedExceptionModel(handledExceptionType);
-        CloseAppCmd = new RelayCommand(() => ContainerConfig.Container.Resolve<IAppCloser>().CloseApp(ExitCode));
     }
 
     public HandledExceptionType HandledExceptionType { get; }
@@ -33,8 +29,4 @@ public class ErrorStageViewModel : BaseViewModel
     /// Button captions and their commands.
     /// </summary>
     public Dictionary<string, ICommand> Buttons => _errorStageModel.Buttons;
-
-    public WinExitCodes ExitCode => _errorStageModel.ExitCode;
-
-    public ICommand CloseAppCmd { get; }
 }

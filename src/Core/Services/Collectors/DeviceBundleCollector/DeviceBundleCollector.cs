@@ -9,10 +9,17 @@ namespace Installer.Core.Services.Collectors.DeviceBundleCollector;
 
 /// <summary>
 /// Reads the present devices once and matches each against the installer's INF files: a device is
-/// supported when one of its hardware ids is among an INF file's hardware ids.
+/// supported when one of its hardware or compatible ids is among the hardware ids of an INF file of
+/// the device's own class.
 /// </summary>
 public class DeviceBundleCollector : IDeviceBundleCollector
 {
+    private static readonly Dictionary<DeviceType, string> InfClasses = new()
+    {
+        [DeviceType.Display] = "Display",
+        [DeviceType.Audio] = "MEDIA"
+    };
+
     private readonly IDevicesReader _devicesReader;
     private readonly IInstallerDriverCollector _installerDriverCollector;
     private readonly IInfFileReader _infFileReader;
@@ -34,8 +41,8 @@ public class DeviceBundleCollector : IDeviceBundleCollector
             .OrderBy(b => b.Device.DeviceType != DeviceType.Display).ToList());
         DisplayDevicesWithDriverInUse = new AsyncLazy<ICollection<DeviceDataBundle>>(() =>
             CollectDevicesWithDriverInUseAsync(DeviceType.Display));
-        AudioDevicesSupportedByInstallerWithDriverInUse = new AsyncLazy<ICollection<DeviceDataBundle>>(() =>
-            CollectDevicesWithDriverInUseAsync(DeviceType.Audio));
+        AudioDevicesSupportedByInstallerWithDriverInUse = new AsyncLazy<ICollection<DeviceDataBundle>>(async () =>
+            (await CollectDevicesWithDriverInUseAsync(DeviceType.Audio)).Where(b => b.MatchingInstallerInf != null).ToList());
     }
 
     public AsyncLazy<ICollection<DeviceDataBundle>> DisplayAndAudioDevicesSupportedByInstaller { get; }
@@ -49,7 +56,7 @@ public class DeviceBundleCollector : IDeviceBundleCollector
     public AsyncLazy<ICollection<DeviceDataBundle>> DisplayDevicesWithDriverInUse { get; }
 
     /// <summary>
-    /// Audio devices chosen as in <see cref="DisplayDevicesWithDriverInUse"/>.
+    /// Audio devices that the installer supports, chosen as in <see cref="DisplayDevicesWithDriverInUse"/>.
     /// </summary>
     public AsyncLazy<ICollection<DeviceDataBundle>> AudioDevicesSupportedByInstallerWithDriverInUse { get; }
 
@@ -62,6 +69,7 @@ public class DeviceBundleCollector : IDeviceBundleCollector
                 device,
                 device.InfPath is null ? null : _infFileReader.Read(device.InfPath),
                 installerInfs.FirstOrDefault(inf =>
+                    string.Equals(inf.Class, InfClasses[device.DeviceType], StringComparison.OrdinalIgnoreCase) &&
                     device.HardwareIds.Any(id => inf.HardwareIds.Contains(id, StringComparer.OrdinalIgnoreCase)))))
             .ToList();
     }

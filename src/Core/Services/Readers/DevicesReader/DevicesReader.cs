@@ -68,7 +68,8 @@ public class DevicesReader : IDevicesReader
                     displayName,
                     ReadInstanceId(deviceInfoSet, ref data),
                     deviceType,
-                    ReadProperty(deviceInfoSet, ref data, Native.SPDRP_HARDWAREID),
+                    ReadProperty(deviceInfoSet, ref data, Native.SPDRP_HARDWAREID)
+                        .Concat(ReadProperty(deviceInfoSet, ref data, Native.SPDRP_COMPATIBLEIDS)).ToArray(),
                     ReadInfPath(driverKey),
                     ReadProblemCode(data.DevInst)));
             }

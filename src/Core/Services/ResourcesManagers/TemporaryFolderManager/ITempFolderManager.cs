@@ -5,10 +5,5 @@ namespace Installer.Core.Services.ResourcesManagers.TemporaryFolderManager;
 /// </summary>
 public interface ITempFolderManager
 {
-    /// <summary>
-    /// The folder, created on first use.
-    /// </summary>
-    string TempFolder { get; }
-
     void DeleteTempFolder();
 }

@@ -9,8 +9,6 @@ public class TempFolderManager : ITempFolderManager
 
     private readonly string _tempFolder = Path.Combine(Path.GetTempPath(), TempFolderName);
 
-    public string TempFolder => Directory.CreateDirectory(_tempFolder).FullName;
-
     /// <summary>
     /// Deletes the folder with everything in it; throws when that fails.
     /// </summary>

@@ -24,8 +24,7 @@ public class ExceptionViewLoader : IExceptionViewLoader
         {
             Header = exceptionView.Header,
             Description = exceptionView.Description,
-            Buttons = exceptionView.Buttons,
-            ExitCode = exceptionView.ExitCode
+            Buttons = exceptionView.Buttons
         };
     }
 }

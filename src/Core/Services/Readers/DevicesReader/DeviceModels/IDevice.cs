@@ -13,6 +13,9 @@ public interface IDevice
 
     DeviceType DeviceType { get; }
 
+    /// <summary>
+    /// The device's hardware ids followed by its compatible ids.
+    /// </summary>
     IReadOnlyList<string> HardwareIds { get; }
 
     /// <summary>

@@ -1,13 +1,15 @@
 using System.Diagnostics;
 using Installer.Core.Utilities.Logging;
+using Installer.Core.WindowsApi.MsiApi;
 using Microsoft.Win32;
 using static Installer.Core.Services.Collectors.AppsCollector.AppVersionCollector.AppInstallerVersionCollector.AppInstallerVersionCollector;
 
 namespace Installer.Core.Services.Collectors.AppsCollector.AppVersionCollector.AppInstalledVersionCollector;
 
 /// <summary>
-/// Finds the product an installer file installs, by the file's product name, among the programs
-/// registered for uninstallation, and returns the version registered there.
+/// Finds the product an installer file installs, by the file's product name (an MSI package's
+/// ProductName property), among the programs registered for uninstallation, and returns the
+/// version registered there.
 /// </summary>
 public class AppInstalledVersionCollector : IAppInstalledVersionCollector
 {
@@ -21,7 +23,9 @@ public class AppInstalledVersionCollector : IAppInstalledVersionCollector
     {
         try
         {
-            var productName = FileVersionInfo.GetVersionInfo(installerPath).ProductName;
+            var productName = IsMsiPackage(installerPath)
+                ? MsiApi.ReadProductProperty(installerPath, "ProductName")
+                : FileVersionInfo.GetVersionInfo(installerPath).ProductName;
             if (string.IsNullOrWhiteSpace(productName))
             {
                 return null;

@@ -1,11 +1,13 @@
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 using Installer.Core.Utilities.Logging;
+using Installer.Core.WindowsApi.MsiApi;
 
 namespace Installer.Core.Services.Collectors.AppsCollector.AppVersionCollector.AppInstallerVersionCollector;
 
 /// <summary>
-/// Reads an installer file's file version, or its product version when it has no file version.
+/// Reads an installer file's file version, or its product version when it has no file version; an
+/// MSI package's ProductVersion property.
 /// </summary>
 public class AppInstallerVersionCollector : IAppInstallerVersionCollector
 {
@@ -15,6 +17,11 @@ public class AppInstallerVersionCollector : IAppInstallerVersionCollector
     {
         try
         {
+            if (IsMsiPackage(installerPath))
+            {
+                return ParseVersion(MsiApi.ReadProductProperty(installerPath, "ProductVersion"));
+            }
+
             var versionInfo = FileVersionInfo.GetVersionInfo(installerPath);
 
             return ParseVersion(versionInfo.FileVersion) ?? ParseVersion(versionInfo.ProductVersion);
@@ -28,13 +35,18 @@ public class AppInstallerVersionCollector : IAppInstallerVersionCollector
     }
 
     /// <summary>
-    /// The leading dotted number of a version text such as "1.2.3.4 (release)" or "1.2.3+abc";
-    /// null when the text does not start with one.
+    /// The leading dotted number of a version text such as "1.2.3.4 (release)" or "1.2.3+abc", with
+    /// a missing part as 0; null when the text does not start with one.
     /// </summary>
     internal static Version? ParseVersion(string? versionText)
     {
         var match = LeadingVersion.Match(versionText ?? string.Empty);
 
-        return match.Success && Version.TryParse(match.Value, out var version) ? version : null;
+        return match.Success && Version.TryParse(match.Value, out var version)
+            ? new Version(version.Major, version.Minor, Math.Max(version.Build, 0), Math.Max(version.Revision, 0))
+            : null;
     }
+
+    internal static bool IsMsiPackage(string installerPath) =>
+        string.Equals(Path.GetExtension(installerPath), ".msi", StringComparison.OrdinalIgnoreCase);
 }

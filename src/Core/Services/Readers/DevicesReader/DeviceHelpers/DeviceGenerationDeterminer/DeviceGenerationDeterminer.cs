@@ -12,12 +12,9 @@ namespace Installer.Core.Services.Readers.DevicesReader.DeviceHelpers.DeviceGene
 public class DeviceGenerationDeterminer : IDeviceGenerationDeterminer
 {
     /// <summary>
-    /// PCI device ids of DG2 discrete graphics devices.
+    /// First two hex digits of the PCI device ids of DG2 discrete graphics devices.
     /// </summary>
-    private static readonly HashSet<string> Dg2DeviceIds = new(StringComparer.OrdinalIgnoreCase)
-    {
-        "5690", "5691", "5692", "56A0", "56A1", "56A5", "56A6"
-    };
+    private const string Dg2DeviceIdPrefix = "56";
 
     /// <summary>
     /// First two hex digits of the PCI device ids of generation 12 and newer graphics devices.
@@ -41,7 +38,7 @@ public class DeviceGenerationDeterminer : IDeviceGenerationDeterminer
             .Any(id => Gen12OrNewerDeviceIdPrefixes.Contains(id[..2]));
 
     public bool IsAnyPlatformDg2(ICollection<DeviceDataBundle> devices) =>
-        GetDisplayDeviceIds(devices).Any(Dg2DeviceIds.Contains);
+        GetDisplayDeviceIds(devices).Any(id => id.StartsWith(Dg2DeviceIdPrefix, StringComparison.Ordinal));
 
     private static IEnumerable<string> GetDisplayDeviceIds(IEnumerable<DeviceDataBundle> devices) =>
         devices.Where(bundle => bundle.Device.DeviceType == DeviceType.Display)
