@@ -77,9 +77,7 @@ public sealed class JourneyTests : IDisposable
 
         if (devices == 0)
         {
-            var errorStage = Assert.IsType<ErrorStageViewModel>(CurrentStage);
-            Assert.Equal(HandledExceptionType.NeitherSupportedDevicePresentNorDriverUsedByInstaller, errorStage.HandledExceptionType);
-            Assert.Single(errorStage.Buttons).Value.Execute(null);
+            Assert.Single(Assert.IsType<ErrorStageViewModel>(CurrentStage).Buttons).Value.Execute(null);
             Assert.Equal(new[] { "close DeviceMissing" }, _recorder.Calls);
             return;
         }

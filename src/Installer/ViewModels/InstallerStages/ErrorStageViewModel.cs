@@ -15,11 +15,8 @@ public class ErrorStageViewModel : BaseViewModel
 
     public ErrorStageViewModel(HandledExceptionType handledExceptionType)
     {
-        HandledExceptionType = handledExceptionType;
         _errorStageModel = ContainerConfig.Container.Resolve<IExceptionViewLoader>().GetLoadedExceptionModel(handledExceptionType);
     }
-
-    public HandledExceptionType HandledExceptionType { get; }
 
     public string Header => _errorStageModel.Header;
 
