@@ -48,6 +48,7 @@ public class MainWindowViewModel : BaseViewModel
     /// <summary>
     /// Runs the stage's tasks before displaying, displays it, then runs its tasks while displayed.
     /// A stage that displayed another one during its tasks before displaying is not displayed.
+    /// The auto-install update stage then starts its installation.
     /// </summary>
     public async Task DisplayStageAsync(BaseViewModel stage)
     {

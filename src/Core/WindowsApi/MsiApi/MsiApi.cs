@@ -18,8 +18,10 @@ public static class MsiApi
             out var product));
         try
         {
+            // Without a buffer, the call only tells the value's length.
             uint length = 0;
-            ThrowOnError(MsiNativeMethods.MsiGetProductPropertyW(product, property, null, ref length));
+            var result = MsiNativeMethods.MsiGetProductPropertyW(product, property, null, ref length);
+            ThrowOnError(result == MsiNativeMethods.ERROR_MORE_DATA ? MsiNativeMethods.ERROR_SUCCESS : result);
             var value = new StringBuilder((int)++length);
             ThrowOnError(MsiNativeMethods.MsiGetProductPropertyW(product, property, value, ref length));
 

@@ -9,6 +9,7 @@ namespace Installer.Core.WindowsApi.MsiApi;
 internal static class MsiNativeMethods
 {
     public const uint ERROR_SUCCESS = 0x0;
+    public const uint ERROR_MORE_DATA = 0xEA;
 
     /// <summary>
     /// Opens the package without looking at what is installed on the machine.
