@@ -1,4 +1,4 @@
-using Installer.Core.Utilities.Logging;
+using Installer.Services.ComponentsServices.ComponentsHelpers.GeneralHelpers.CheckersAgreement;
 using Installer.Services.ComponentsServices.ComponentsHelpers.EgComponentHelpers.EgInstallPossibilityChecker.Checkers;
 
 namespace Installer.Services.ComponentsServices.ComponentsHelpers.EgComponentHelpers.EgInstallPossibilityChecker;
@@ -16,23 +16,7 @@ public class EgInstallPossibilityManager : IEgInstallPossibilityManager
         _egInstallPossibilityCheckers = egInstallPossibilityCheckers;
     }
 
-    public async Task<bool> IsPossibleAsync(string installerPath)
-    {
-        try
-        {
-            // Checkers run one after another, and the first false stops the rest from running.
-            foreach (IEgInstallPossibilityChecker checker in _egInstallPossibilityCheckers)
-                if (!await checker.IsPossibleAsync(installerPath).ConfigureAwait(false))
-                    return false;
-
-            return true;
-        }
-        catch (Exception e)
-        {
-            Logger.Exception(e, "Something went wrong while checking if the gaming power saver can be installed.");
-        }
-
-        // An exception in any checker says no.
-        return false;
-    }
+    public Task<bool> IsPossibleAsync(string installerPath) =>
+        CheckersAgreement.AllAgreeAsync(_egInstallPossibilityCheckers, checker => checker.IsPossibleAsync(installerPath),
+            "the gaming power saver can be installed");
 }

@@ -1,4 +1,4 @@
-using Installer.Core.Utilities.Logging;
+using Installer.Services.ComponentsServices.ComponentsHelpers.GeneralHelpers.CheckersAgreement;
 using Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaInstallPossibilityChecker.Checkers;
 
 namespace Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaInstallPossibilityChecker;
@@ -16,19 +16,7 @@ public class IdcaInstallPossibilityManager : IIdcaInstallPossibilityManager
         _idcaInstallPossibilityCheckers = idcaInstallPossibilityCheckers;
     }
 
-    public bool IsPossible(string installerPath)
-    {
-        try
-        {
-            // The first checker that says no stops the rest from running.
-            return _idcaInstallPossibilityCheckers.All(checker => checker.IsPossible(installerPath));
-        }
-        catch (Exception e)
-        {
-            Logger.Exception(e, "Something went wrong while checking if the improvement program can be installed.");
-        }
-
-        // An exception in any checker says no.
-        return false;
-    }
+    public bool IsPossible(string installerPath) =>
+        CheckersAgreement.AllAgree(_idcaInstallPossibilityCheckers, checker => checker.IsPossible(installerPath),
+            "the improvement program can be installed");
 }

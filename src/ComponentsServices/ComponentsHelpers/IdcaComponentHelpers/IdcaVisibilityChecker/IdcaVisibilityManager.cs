@@ -1,4 +1,4 @@
-using Installer.Core.Utilities.Logging;
+using Installer.Services.ComponentsServices.ComponentsHelpers.GeneralHelpers.CheckersAgreement;
 using Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaVisibilityChecker.Checkers;
 
 namespace Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaVisibilityChecker;
@@ -16,19 +16,7 @@ public class IdcaVisibilityManager : IIdcaVisibilityManager
         _idcaVisibilityCheckers = idcaVisibilityCheckers;
     }
 
-    public bool IsIdcaComponentVisible(string installerPath)
-    {
-        try
-        {
-            // The first checker that says no stops the rest from running.
-            return _idcaVisibilityCheckers.All(checker => checker.CanBeVisible(installerPath));
-        }
-        catch (Exception e)
-        {
-            Logger.Exception(e, "Something went wrong while checking if the improvement program can be listed.");
-        }
-
-        // An exception in any checker says no.
-        return false;
-    }
+    public bool IsIdcaComponentVisible(string installerPath) =>
+        CheckersAgreement.AllAgree(_idcaVisibilityCheckers, checker => checker.CanBeVisible(installerPath),
+            "the improvement program can be listed");
 }

@@ -1,4 +1,4 @@
-using Installer.Core.Utilities.Logging;
+using Installer.Services.ComponentsServices.ComponentsHelpers.GeneralHelpers.CheckersAgreement;
 using Installer.Services.ComponentsServices.ComponentsHelpers.IdsaComponentHelpers.IdsaInstallPossibilityChecker.Checkers;
 
 namespace Installer.Services.ComponentsServices.ComponentsHelpers.IdsaComponentHelpers.IdsaInstallPossibilityChecker;
@@ -16,19 +16,7 @@ public class IdsaInstallPossibilityManager : IIdsaInstallPossibilityManager
         _idsaInstallPossibilityCheckers = idsaInstallPossibilityCheckers;
     }
 
-    public bool IsIdsaInstallationPossible(string installerPath)
-    {
-        try
-        {
-            // The first checker that says no stops the rest from running.
-            return _idsaInstallPossibilityCheckers.All(checker => checker.IsIdsaInstallationPossible(installerPath));
-        }
-        catch (Exception e)
-        {
-            Logger.Exception(e, "Something went wrong while checking if the support assistant can be installed.");
-        }
-
-        // An exception in any checker says no.
-        return false;
-    }
+    public bool IsIdsaInstallationPossible(string installerPath) =>
+        CheckersAgreement.AllAgree(_idsaInstallPossibilityCheckers, checker => checker.IsIdsaInstallationPossible(installerPath),
+            "the support assistant can be installed");
 }

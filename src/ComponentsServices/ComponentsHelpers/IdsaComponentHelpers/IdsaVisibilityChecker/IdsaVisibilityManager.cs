@@ -1,4 +1,4 @@
-using Installer.Core.Utilities.Logging;
+using Installer.Services.ComponentsServices.ComponentsHelpers.GeneralHelpers.CheckersAgreement;
 using Installer.Services.ComponentsServices.ComponentsHelpers.IdsaComponentHelpers.IdsaVisibilityChecker.Checkers;
 
 namespace Installer.Services.ComponentsServices.ComponentsHelpers.IdsaComponentHelpers.IdsaVisibilityChecker;
@@ -16,19 +16,7 @@ public class IdsaVisibilityManager : IIdsaVisibilityManager
         _idsaVisibilityCheckers = idsaVisibilityCheckers;
     }
 
-    public bool IsIdsaComponentVisible(string installerPath)
-    {
-        try
-        {
-            // The first checker that says no stops the rest from running.
-            return _idsaVisibilityCheckers.All(checker => checker.IsIdsaVisible(installerPath));
-        }
-        catch (Exception e)
-        {
-            Logger.Exception(e, "Something went wrong while checking if the support assistant can be listed.");
-        }
-
-        // An exception in any checker says no.
-        return false;
-    }
+    public bool IsIdsaComponentVisible(string installerPath) =>
+        CheckersAgreement.AllAgree(_idsaVisibilityCheckers, checker => checker.IsIdsaVisible(installerPath),
+            "the support assistant can be listed");
 }

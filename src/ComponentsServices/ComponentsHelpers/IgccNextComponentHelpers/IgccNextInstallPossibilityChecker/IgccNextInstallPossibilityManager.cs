@@ -1,4 +1,4 @@
-using Installer.Core.Utilities.Logging;
+using Installer.Services.ComponentsServices.ComponentsHelpers.GeneralHelpers.CheckersAgreement;
 using Installer.Services.ComponentsServices.ComponentsHelpers.IgccNextComponentHelpers.IgccNextInstallPossibilityChecker.Checkers;
 
 namespace Installer.Services.ComponentsServices.ComponentsHelpers.IgccNextComponentHelpers.IgccNextInstallPossibilityChecker;
@@ -16,23 +16,7 @@ public class IgccNextInstallPossibilityManager : IIgccNextInstallPossibilityMana
         _igccNextInstallPossibilityCheckers = igccNextInstallPossibilityCheckers;
     }
 
-    public async Task<bool> IsPossibleAsync(string installerPath)
-    {
-        try
-        {
-            // Checkers run one after another, and the first false stops the rest from running.
-            foreach (IIgccNextInstallPossibilityChecker checker in _igccNextInstallPossibilityCheckers)
-                if (!await checker.IsPossibleAsync(installerPath).ConfigureAwait(false))
-                    return false;
-
-            return true;
-        }
-        catch (Exception e)
-        {
-            Logger.Exception(e, "Something went wrong while checking if the control center can be installed.");
-        }
-
-        // An exception in any checker says no.
-        return false;
-    }
+    public Task<bool> IsPossibleAsync(string installerPath) =>
+        CheckersAgreement.AllAgreeAsync(_igccNextInstallPossibilityCheckers, checker => checker.IsPossibleAsync(installerPath),
+            "the control center can be installed");
 }
