@@ -1,11 +1,13 @@
 using Autofac;
 using Installer.Core.Models.Enums;
+using Installer.Core.Models.Results;
 using Installer.Core.Resources.Languages;
 using Installer.Core.Services.Collectors.AppsCollector.AppVersionCollector.AppInstalledVersionCollector;
 using Installer.Core.Services.Collectors.AppsCollector.AppVersionCollector.AppInstallerVersionCollector;
 using Installer.Core.Services.Locators.InstallerLocator;
 using Installer.Core.Services.Readers.DevicesReader;
 using Installer.Core.Services.Readers.DevicesReader.DeviceModels;
+using Installer.Core.Utilities;
 using Installer.Models.InstallationStages;
 using Installer.Services.ComponentsServices.ComponentsCollector;
 using Installer.Services.ComponentsServices.ComponentsCollector.ComponentModels.EnduranceGaming;
@@ -135,6 +137,23 @@ public sealed class ComponentsTests : IDisposable
         Assert.Null(components.OfType<IIdcaComponent>().Single().ComponentResult);
     }
 
+    [Fact]
+    public async Task ComponentsInstallerInstallsAChainOfNeedsInOrder()
+    {
+        ConfigureContainer();
+        var installed = new List<string>();
+        // C needs B, which needs A; D needs an add-on that is not in the list.
+        var components = new List<IComponent>
+        {
+            new Part<char>(installed, typeof(IPart<byte>)), new Part<double>(installed, typeof(IPart<string>)),
+            new Part<byte>(installed, typeof(IPart<int>)), new Part<int>(installed)
+        };
+
+        await ContainerConfig.Container.Resolve<IComponentsInstaller>().InstallAsync(components);
+
+        Assert.Equal(new[] { "Int32", "Byte", "Char" }, installed.Where(name => name != "Double"));
+    }
+
     /// <summary>
     /// Exit codes above 255 and msiexec exist only on Windows, so the command line is a stand-in.
     /// </summary>
@@ -230,6 +249,31 @@ public sealed class ComponentsTests : IDisposable
             installed.GetValueOrDefault(Path.GetFileName(installerPath));
 
         Version? IAppInstallerVersionCollector.Collect(string installerPath) => InstallerVersion;
+    }
+
+    private interface IPart<T> : ISilentInstallable;
+
+    /// <summary>
+    /// An add-on of its own type, named after T, that records its installation.
+    /// </summary>
+    private sealed class Part<T>(List<string> installed, params Type[] needs) : IPart<T>
+    {
+        public string GroupName => Name;
+        public string Name => typeof(T).Name;
+        public string Link => "";
+        public bool IsCheckboxBlocked { get; set; }
+        public bool IsSubComponent { get; set; }
+        public bool IsSelected { get; set; } = true;
+        public string InstallerPath { get; set; } = "";
+        public Type[] OtherComponentsNeeded => needs;
+        public bool IsInstallationPossible() => true;
+
+        public IOperationResult ExecuteInstallation()
+        {
+            lock (installed)
+                installed.Add(Name);
+            return ResultHelpers.GetGeneralResult(OperationResult.Success, RebootType.None);
+        }
     }
 
     private sealed class CommandLine(int exitCode) : ICommandLineInstaller

@@ -17,7 +17,7 @@ namespace Installer.Services.ComponentsServices.ComponentsInstaller.Helpers.Comp
             {
                 // Any exception from the comparer is logged and gives an empty list, which leaves
                 // nothing to install.
-                return components.OrderBy(c => c, new ComponentsComparer()).ToList();
+                return components.OrderBy(c => c, new ComponentsComparer(components)).ToList();
             }
             catch (Exception e)
             {
