@@ -82,10 +82,13 @@ namespace Installer.ViewModels.Behaviors
                 return;
             }
 
-            if (e.MouseDevice.MiddleButton == MouseButtonState.Pressed)
+            // Only a middle press scrolls; it starts from a new anchor with no offset yet.
+            if (e.MouseDevice.MiddleButton != MouseButtonState.Pressed)
             {
-                _actualPosPoint = e.MouseDevice.GetPosition(_scrollViewer);
+                return;
             }
+            _actualPosPoint = e.MouseDevice.GetPosition(_scrollViewer);
+            _actualPosVector = default;
             // A timer starts only for an axis whose scrollbar is visible.
             if (_scrollViewer.ComputedHorizontalScrollBarVisibility == Visibility.Visible)
             {
