@@ -20,6 +20,7 @@ using Installer.Services.ComponentsServices.ComponentsHelpers.GeneralHelpers.Fil
 using Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaInstaller;
 using Installer.Services.ComponentsServices.ComponentsHelpers.IdcaComponentHelpers.IdcaInstaller.IcipConsentRegKeyServices;
 using Installer.Services.ComponentsServices.ComponentsInstaller;
+using Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStageViewModelServices.CustomInstallationSubView.ComponentsListCreator.ComponentsSorter;
 using Installer.ViewModels;
 using Installer.ViewModels.InstallerStages;
 using Xunit;
@@ -145,13 +146,28 @@ public sealed class ComponentsTests : IDisposable
         // C needs B, which needs A; D needs an add-on that is not in the list.
         var components = new List<IComponent>
         {
-            new Part<char>(installed, typeof(IPart<byte>)), new Part<double>(installed, typeof(IPart<string>)),
-            new Part<byte>(installed, typeof(IPart<int>)), new Part<int>(installed)
+            new Part<char>(installed, [typeof(IPart<byte>)]), new Part<double>(installed, [typeof(IPart<string>)]),
+            new Part<byte>(installed, [typeof(IPart<int>)]), new Part<int>(installed, [])
         };
 
         await ContainerConfig.Container.Resolve<IComponentsInstaller>().InstallAsync(components);
 
         Assert.Equal(new[] { "Int32", "Byte", "Char" }, installed.Where(name => name != "Double"));
+    }
+
+    [Fact]
+    public void CustomListKeepsEachGroupTogetherInDisplayOrder()
+    {
+        ConfigureContainer();
+        // Byte belongs to the group that Int32 heads, but is shown after Char.
+        var components = new List<IComponent>
+        {
+            new Part<byte>([], [], "Int32", 3), new Part<char>([], [], sequence: 2), new Part<int>([], [], sequence: 1)
+        };
+
+        var sorted = ContainerConfig.Container.Resolve<IComponentsSorter>().Sort(components);
+
+        Assert.Equal(new[] { ("Int32", false), ("Byte", true), ("Char", false) }, sorted.Select(c => (c.Name, c.IsSubComponent)));
     }
 
     /// <summary>
@@ -251,14 +267,18 @@ public sealed class ComponentsTests : IDisposable
         Version? IAppInstallerVersionCollector.Collect(string installerPath) => InstallerVersion;
     }
 
-    private interface IPart<T> : ISilentInstallable;
+    private interface IPart<T> : ISilentInstallable, IDisplayable;
 
     /// <summary>
-    /// An add-on of its own type, named after T, that records its installation.
+    /// An add-on of its own type, named after T, that records its installation; it heads its own
+    /// group unless given another's.
     /// </summary>
-    private sealed class Part<T>(List<string> installed, params Type[] needs) : IPart<T>
+    private sealed class Part<T>(List<string> installed, Type[] needs, string? group = null, int sequence = 0) : IPart<T>
     {
-        public string GroupName => Name;
+        public event System.ComponentModel.PropertyChangedEventHandler? PropertyChanged { add { } remove { } }
+        public string GroupName => group ?? Name;
+        public int? DisplaySequence => sequence;
+        public bool CanDisplayOnUi() => true;
         public string Name => typeof(T).Name;
         public string Link => "";
         public bool IsCheckboxBlocked { get; set; }

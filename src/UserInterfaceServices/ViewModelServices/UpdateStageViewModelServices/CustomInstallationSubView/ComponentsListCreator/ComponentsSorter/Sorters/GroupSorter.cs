@@ -9,9 +9,10 @@ namespace Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStage
     public class GroupSorter : ISorter
     {
         /// <summary>
-        /// Sequence 0 runs before any sorter with a higher value.
+        /// Runs after the display-sequence sort (1), so each group takes the place of its first
+        /// member and its members stay together.
         /// </summary>
-        public int SorterSequence => 0;
+        public int SorterSequence => 2;
 
         public ICollection<IComponent> Sort(ICollection<IComponent> components)
         {

@@ -12,7 +12,7 @@ namespace Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStage
     /// </summary>
     public class SequenceSorter : ISorter
     {
-        public int SorterSequence => 2;
+        public int SorterSequence => 1;
 
         public ICollection<IComponent> Sort(ICollection<IComponent> components)
         {
