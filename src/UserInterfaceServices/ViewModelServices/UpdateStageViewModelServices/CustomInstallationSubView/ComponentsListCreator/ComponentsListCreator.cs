@@ -32,8 +32,8 @@ namespace Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStage
             {
                 var components = await _componentsPreCollector.PreloadedComponents;
 
-                // Each setter receives the previous setter's output. A failing setter returns an
-                // empty list, so every later step works on nothing.
+                // Each setter receives the previous setter's output; one whose check fails passes
+                // the components on.
                 foreach (var lastMinuteSetter in _lastMinuteSetters)
                 {
                     components = lastMinuteSetter.Set(components);

@@ -34,9 +34,9 @@ namespace Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStage
                 Logger.Exception(e, "Something went wrong while setting properties of the components");
             }
 
-            // Reached only after an exception, and it throws away whatever the earlier setters
+            // Reached only after an exception; the components keep what the earlier setters
             // produced.
-            return new List<IComponent>();
+            return components;
         }
     }
 }

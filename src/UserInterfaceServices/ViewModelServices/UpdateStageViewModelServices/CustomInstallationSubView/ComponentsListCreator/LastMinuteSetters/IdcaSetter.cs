@@ -34,8 +34,7 @@ namespace Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStage
                     if (component is IIdcaComponent && !component.IsCheckboxBlocked)
                     {
                         // The consent is queried once for each matching component. If the checker
-                        // throws, the error is logged and an empty list replaces the whole
-                        // collection.
+                        // throws, the error is logged and the collection is passed on.
                         component.IsSelected = _icipConsentRegKeyChecker.IsConsentAlreadyAccepted();
                     }
                 }
@@ -45,7 +44,7 @@ namespace Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStage
             {
                 Logger.Exception(e, "Something went wrong while setting IDCA last properties");
             }
-            return new List<IComponent>();
+            return components ?? new List<IComponent>();
         }
     }
 }

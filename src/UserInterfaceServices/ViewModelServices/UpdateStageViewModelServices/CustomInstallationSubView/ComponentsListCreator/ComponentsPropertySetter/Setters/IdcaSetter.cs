@@ -60,9 +60,8 @@ namespace Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStage
                     Logger.Exception(e, "Something went wrong while setting propertied for IDCA component");
                 }
 
-                // Reached only after an exception; the empty list then replaces all components for
-                // the setters that follow.
-                return new List<IComponent>();
+                // Reached only after an exception; the other components are passed on unchanged.
+                return components;
             });
         }
     }

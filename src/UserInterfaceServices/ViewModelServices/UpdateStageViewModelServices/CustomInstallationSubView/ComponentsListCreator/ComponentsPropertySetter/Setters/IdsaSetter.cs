@@ -46,9 +46,8 @@ namespace Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStage
                     Logger.Exception(e, "Something went wrong while setting properties for IDSA component");
                 }
 
-                // Reached only after an exception, and it drops every component, not just the IDSA
-                // one.
-                return new List<IComponent>();
+                // Reached only after an exception; the other components are passed on unchanged.
+                return components;
             });
         }
     }

@@ -56,7 +56,7 @@ namespace Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStage
                     Logger.Exception(e, "Something went wrong while setting properties for Arc Control component");
                 }
                 
-                return new List<IComponent>();
+                return components ?? new List<IComponent>();
             });
         }
 
