@@ -46,7 +46,7 @@ public class PlatformCleaner : IPlatformCleaner
 
             // CreateSubKey opens the key for writing, or creates it if absent; this needs write
             // access to the local machine hive.
-            var componentInstallerRegKey = Microsoft.Win32.Registry
+            using var componentInstallerRegKey = Microsoft.Win32.Registry
                 .LocalMachine
                 .CreateSubKey(
                     @"Software\Microsoft\Windows\CurrentVersion\Setup", true);

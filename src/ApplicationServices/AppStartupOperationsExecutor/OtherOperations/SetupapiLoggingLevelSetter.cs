@@ -22,7 +22,7 @@ namespace Installer.Services.ApplicationServices.AppStartupOperationsExecutor.Ot
         {
             try
             {
-                var regKey = Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Setup", true);
+                using var regKey = Registry.LocalMachine.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Setup", true);
                 if (regKey == null)
                 {
                     Logger.Error(@"Setting SetupAPI logging level failed. Could not create/open ""HKEY_LOCAL_MACHINE\Software\Microsoft\Windows\CurrentVersion\Setup""");
