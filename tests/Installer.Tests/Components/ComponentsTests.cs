@@ -290,8 +290,7 @@ public sealed class ComponentsTests : IDisposable
 
         public IOperationResult ExecuteInstallation()
         {
-            lock (installed)
-                installed.Add(Name);
+            installed.Add(Name);
             return ResultHelpers.GetGeneralResult(OperationResult.Success, RebootType.None);
         }
     }
