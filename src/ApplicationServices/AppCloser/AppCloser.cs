@@ -43,7 +43,7 @@ public class AppCloser : IAppCloser
     private bool IsClosing { get; set; }
 
     /// <inheritdoc />
-    public bool RestartFLowStarted { get; private set; }
+    public bool RestartFlowStarted { get; private set; }
 
     /// <inheritdoc />
     public void CloseApp(WinExitCodes exitCode, bool reboot = false)
@@ -54,7 +54,7 @@ public class AppCloser : IAppCloser
             _userInterfaceCloser.CloseAllWindows();
             if (reboot)
             {
-                RestartFLowStarted = true;
+                RestartFlowStarted = true;
                 // The reboot command uses a short delay, so the exit code below is still set while
                 // the restart is pending.
                 _platformRebooter.RebootSystem();

@@ -10,7 +10,7 @@ public interface IAppCloser
     /// <summary>
     /// True once a close has started a reboot.
     /// </summary>
-    bool RestartFLowStarted { get; }
+    bool RestartFlowStarted { get; }
 
     void CloseApp(WinExitCodes exitCode, bool restartExplorerShell = false);
 }

@@ -54,8 +54,8 @@ namespace Installer.Services.ApplicationServices.AppStartupPreparer
                     var executionResult = false;
                     switch (startupOperation)
                     {
-                        case IStartupOperationSync synchroniousOperation:
-                            executionResult = synchroniousOperation.Execute();
+                        case IStartupOperationSync synchronousOperation:
+                            executionResult = synchronousOperation.Execute();
                             break;
                         case IStartupOperationAsync asynchronousOperation:
                             // ConfigureAwait(true) returns to the UI thread, which the dialog
@@ -72,7 +72,7 @@ namespace Installer.Services.ApplicationServices.AppStartupPreparer
                     {
                         // The warning dialog is skipped once a restart is under way, and it is
                         // shown even for steps whose result is ignored.
-                        if (startupOperation is IAppStartupSecurer securer && !_appCloser.RestartFLowStarted)
+                        if (startupOperation is IAppStartupSecurer securer && !_appCloser.RestartFlowStarted)
                         {
                             _ = InformUserAboutBrokenSecurer(securer);
                         }

@@ -15,7 +15,7 @@ internal sealed class Recorder(bool consentAccepted = false)
 {
     public List<string> Calls { get; } = new();
 
-    public bool RestartFLowStarted => false;
+    public bool RestartFlowStarted => false;
 
     public bool IsConsentAlreadyAccepted() => consentAccepted;
 

@@ -25,7 +25,7 @@ public class ComponentsDescriptionCreator : IComponentsDescriptionCreator
     /// Builds the text listing what will be installed: a header, the driver line, then one line per
     /// entry creator that returns text.
     /// </summary>
-    public string Create(ICollection<IDisplayable> displayableComponenets)
+    public string Create(ICollection<IDisplayable> displayableComponents)
     {
         try
         {
@@ -45,7 +45,7 @@ public class ComponentsDescriptionCreator : IComponentsDescriptionCreator
             // lines; an empty entry adds no line.
             foreach (var currentCreator in _componentEntryCreators)
             {
-                var entry = currentCreator.GetComponentEntry(displayableComponenets);
+                var entry = currentCreator.GetComponentEntry(displayableComponents);
 
                 if (!String.IsNullOrEmpty(entry))
                 {

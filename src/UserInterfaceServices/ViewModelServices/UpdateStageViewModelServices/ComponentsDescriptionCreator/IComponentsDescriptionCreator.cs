@@ -7,5 +7,5 @@ public interface IComponentsDescriptionCreator
     /// <summary>
     /// Builds the update screen's summary text from the displayable components.
     /// </summary>
-    string Create(ICollection<IDisplayable> displayableComponenets);
+    string Create(ICollection<IDisplayable> displayableComponents);
 }
