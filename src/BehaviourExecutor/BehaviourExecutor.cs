@@ -67,14 +67,14 @@ public sealed class BehaviourExecutor : IBehaviourExecutor, IDisposable
 
                 // Each executor only receives the bundles selected for its own DeviceType.
                 ICollection<DeviceDataBundle> properBundles = _behaviourDeviceSelector.GetProperDeviceBundles(deviceDataBundles, executor.DeviceType);
-                BehaviourDataBundle? properBundle = await executor.ExecuteAsync(deviceOperationType, properBundles, _cancellationTokenSource.Token).ConfigureAwait(false);
+                BehaviourDataBundle? behaviourDataBundle = await executor.ExecuteAsync(deviceOperationType, properBundles, _cancellationTokenSource.Token).ConfigureAwait(false);
 
                 // A null bundle means the executor reported nothing, so no results are added and
                 // no stop check is made.
-                if (properBundle is not null)
+                if (behaviourDataBundle is not null)
                 {
-                    IOperationResult finalResult = _finalResultGetter.GetInstallerProcessResult(properBundle.OperationResults);
-                    behavioursResults.AddRange(properBundle.OperationResults);
+                    IOperationResult finalResult = _finalResultGetter.GetInstallerProcessResult(behaviourDataBundle.OperationResults);
+                    behavioursResults.AddRange(behaviourDataBundle.OperationResults);
 
                     // A Cancelled result stops the loop. The break skips the timing entry, so a
                     // cancelled device type is not recorded.

@@ -12,5 +12,5 @@ public interface IAppCloser
     /// </summary>
     bool RestartFlowStarted { get; }
 
-    void CloseApp(WinExitCodes exitCode, bool restartExplorerShell = false);
+    void CloseApp(WinExitCodes exitCode, bool reboot = false);
 }

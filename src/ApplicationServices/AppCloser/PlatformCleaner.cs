@@ -46,14 +46,14 @@ public class PlatformCleaner : IPlatformCleaner
 
             // CreateSubKey opens the key for writing, or creates it if absent; this needs write
             // access to the local machine hive.
-            using var componentInstallerRegKey = Microsoft.Win32.Registry
+            using var setupRegKey = Microsoft.Win32.Registry
                 .LocalMachine
                 .CreateSubKey(
                     @"Software\Microsoft\Windows\CurrentVersion\Setup", true);
 
             // DeleteValue throws when the value is missing; that case ends in the catch block and
             // is logged as an exception.
-            componentInstallerRegKey?.DeleteValue("LogLevel");
+            setupRegKey?.DeleteValue("LogLevel");
         }
         catch (Exception ex)
         {

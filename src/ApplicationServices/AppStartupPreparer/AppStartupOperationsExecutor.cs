@@ -95,12 +95,12 @@ namespace Installer.Services.ApplicationServices.AppStartupPreparer
 
         private bool? InformUserAboutBrokenSecurer(IAppStartupSecurer securer)
         {
-            var dialogBox = ContainerConfig.Container.Resolve<ICustomDialogService>();
-            dialogBox.Register<WarningDialogBoxViewModel, WarningWindow>();
+            var dialogService = ContainerConfig.Container.Resolve<ICustomDialogService>();
+            dialogService.Register<WarningDialogBoxViewModel, WarningWindow>();
 
             var errorDialog = new WarningDialogBoxViewModel(securer.ErrorModel);
 
-            return dialogBox.ShowDialog(errorDialog);
+            return dialogService.ShowDialog(errorDialog);
         }
 
         #endregion

@@ -103,9 +103,9 @@ namespace Installer.Services.ComponentsServices.ComponentsInstaller
                     installable.OtherComponentsNeeded.Any(t => t ==
                     c.GetType().GetInterfaces().FirstOrDefault()))
                 .Where(c =>
-                    c is IResultDisplayable result &&
-                    result.ComponentResult is not null &&
-                    result.ComponentResult.OperationResult != OperationResult.Success)
+                    c is IResultDisplayable resultDisplayable &&
+                    resultDisplayable.ComponentResult is not null &&
+                    resultDisplayable.ComponentResult.OperationResult != OperationResult.Success)
                 .ToList();
 
             if (failedNeededComponents.Count > 0)

@@ -25,8 +25,8 @@ internal sealed class Recorder(bool consentAccepted = false)
 
     public bool Run(string appPath, params string[] arguments) => Record($"run {appPath}");
 
-    public void CloseApp(WinExitCodes exitCode, bool restartExplorerShell = false) =>
-        Record($"close {exitCode}{(restartExplorerShell ? ", reboot" : string.Empty)}");
+    public void CloseApp(WinExitCodes exitCode, bool reboot = false) =>
+        Record($"close {exitCode}{(reboot ? ", reboot" : string.Empty)}");
 
     public Task<bool> ConfigureRunOnceTaskForAutoInstallAsync(DeviceOperationType deviceOperationType, string autoInstallStage,
         params string[] additionalParams) =>

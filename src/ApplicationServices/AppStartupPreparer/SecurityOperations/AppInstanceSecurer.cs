@@ -54,8 +54,8 @@ namespace Installer.Services.ApplicationServices.AppStartupPreparer.SecurityOper
                 try
                 {
                     const string mutexName = "InstallerInstance";
-                    _initialiseMutex = new Mutex(true, mutexName, out var appLaunched);
-                    _isNewInstance = appLaunched;
+                    _initialiseMutex = new Mutex(true, mutexName, out var createdNew);
+                    _isNewInstance = createdNew;
                     return _isNewInstance;
                 }
                 catch (Exception ex)

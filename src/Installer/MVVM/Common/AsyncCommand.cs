@@ -93,11 +93,11 @@ public sealed class AsyncCommand<T> : IAsyncCommand<T>
     /// Initializes a new <see cref="AsyncCommand{T}"/> class.
     /// </summary>
     public AsyncCommand(Func<T, Task> execute, Func<T, bool>? canExecute = null, 
-        IExceptionHandler? errorHandler = null)
+        IExceptionHandler? exceptionHandler = null)
     {
         _execute = execute;
         _canExecute = canExecute;
-        _exceptionHandler = errorHandler;
+        _exceptionHandler = exceptionHandler;
     }
 
     /// <inheritdoc />

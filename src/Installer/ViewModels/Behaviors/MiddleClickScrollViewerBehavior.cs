@@ -45,8 +45,8 @@ namespace Installer.ViewModels.Behaviors
         }
 
         private ScrollViewer? _scrollViewer;
-        private Point? _actualPosPoint;
-        private Vector _actualPosVector;
+        private Point? _anchorPoint;
+        private Vector _anchorOffset;
         private Timer? _horizontalTimer;
         private Timer? _verticalTimer;
         private bool _disposedValue;
@@ -87,8 +87,8 @@ namespace Installer.ViewModels.Behaviors
             {
                 return;
             }
-            _actualPosPoint = e.MouseDevice.GetPosition(_scrollViewer);
-            _actualPosVector = default;
+            _anchorPoint = e.MouseDevice.GetPosition(_scrollViewer);
+            _anchorOffset = default;
             // A timer starts only for an axis whose scrollbar is visible.
             if (_scrollViewer.ComputedHorizontalScrollBarVisibility == Visibility.Visible)
             {
@@ -120,7 +120,7 @@ namespace Installer.ViewModels.Behaviors
                 {
                     // Clearing the anchor makes OnMouseMove return early until the next middle
                     // press.
-                    _actualPosPoint = null;
+                    _anchorPoint = null;
                     _scrollViewer.Cursor = null;
                 }
             }
@@ -128,7 +128,7 @@ namespace Installer.ViewModels.Behaviors
 
         protected void OnMouseMove(object sender, MouseEventArgs e)
         {
-            if (e == null || _scrollViewer == null || _actualPosPoint == null)
+            if (e == null || _scrollViewer == null || _anchorPoint == null)
             {
                 return;
             }
@@ -136,15 +136,15 @@ namespace Installer.ViewModels.Behaviors
             // Anchor minus pointer. An anchor of (100,100) and a pointer at (90,120) give
             // (10,-20): the cursors are ScrollW then ScrollS, and each tick moves the horizontal
             // offset by -10 and the vertical offset by +20.
-            _actualPosVector = _actualPosPoint.Value - e.MouseDevice.GetPosition(_scrollViewer);
+            _anchorOffset = _anchorPoint.Value - e.MouseDevice.GetPosition(_scrollViewer);
 
             if (_horizontalTimer != null)
             {
-                if (_actualPosVector.X > 0)
+                if (_anchorOffset.X > 0)
                 {
                     _scrollViewer.Cursor = Cursors.ScrollW;
                 }
-                else if (_actualPosVector.X < 0)
+                else if (_anchorOffset.X < 0)
                 {
                     _scrollViewer.Cursor = Cursors.ScrollE;
                 }
@@ -152,12 +152,12 @@ namespace Installer.ViewModels.Behaviors
 
             if (_verticalTimer != null)
             {
-                if (_actualPosVector.Y > 0)
+                if (_anchorOffset.Y > 0)
                 {
                     _scrollViewer.Cursor = Cursors.ScrollN;
                 }
                 // When Y is zero, neither branch runs and the cursor chosen for X stays.
-                if (_actualPosVector.Y < 0)
+                if (_anchorOffset.Y < 0)
                 {
                     _scrollViewer.Cursor = Cursors.ScrollS;
                 }
@@ -196,7 +196,7 @@ namespace Installer.ViewModels.Behaviors
 
             // Each tick moves by the whole offset, so distance sets speed: 10 px from the anchor
             // scrolls 10 px per 100 ms tick.
-            application.Dispatcher.InvokeIfRequired(() => _scrollViewer?.ScrollToHorizontalOffset(_scrollViewer.HorizontalOffset - _actualPosVector.X));
+            application.Dispatcher.InvokeIfRequired(() => _scrollViewer?.ScrollToHorizontalOffset(_scrollViewer.HorizontalOffset - _anchorOffset.X));
         }
 
         private void ScrollTickY(object? sender, ElapsedEventArgs e)
@@ -208,7 +208,7 @@ namespace Installer.ViewModels.Behaviors
                 return;
             }
 
-            application.Dispatcher.InvokeIfRequired(() => _scrollViewer?.ScrollToVerticalOffset(_scrollViewer.VerticalOffset - _actualPosVector.Y));
+            application.Dispatcher.InvokeIfRequired(() => _scrollViewer?.ScrollToVerticalOffset(_scrollViewer.VerticalOffset - _anchorOffset.Y));
         }
     }
 }

@@ -85,7 +85,7 @@ public class OperationFinishStageViewModel : BaseViewModel
     private void Reboot()
     {
         LaunchControlAppIfChecked(afterReboot: true);
-        _appCloser.CloseApp(WinExitCodes.SuccessRebootRequired, restartExplorerShell: true);
+        _appCloser.CloseApp(WinExitCodes.SuccessRebootRequired, reboot: true);
     }
 
     /// <summary>

@@ -102,7 +102,7 @@ namespace Installer.ViewModels.InstallerStages
                                                      .Select(dev => dev.DeviceData)
                                                      .ToList();
 
-                    var analyzedCurrentlyUsedDriverDevices
+                    var audioDevicesWithDriverInUse
                         = await ContainerConfig.Container
                                                .Resolve<IDeviceBundleCollector>()
                                                .AudioDevicesSupportedByInstallerWithDriverInUse;
@@ -111,7 +111,7 @@ namespace Installer.ViewModels.InstallerStages
                     // driver is in use, whether or not it was ticked; duplicates between the two
                     // lists are not removed.
                     devices.AddRange(selectedDevicesToUninstall);
-                    devices.AddRange(analyzedCurrentlyUsedDriverDevices);
+                    devices.AddRange(audioDevicesWithDriverInUse);
 
                     return devices;
                 });

@@ -222,12 +222,12 @@ namespace Installer.ViewModels.InstallerStages
                     && idcaComponent is ISilentInstallable
                     && !_icipConsentRegKeyChecker.IsConsentAlreadyAccepted())
                 {
-                    var conciseConsentStage = new ConsentStageViewModel(new ConsentStagePayLoad(Models.Enums.ConsentType.Idca,
+                    var consentStage = new ConsentStageViewModel(new ConsentStagePayLoad(Models.Enums.ConsentType.Idca,
                                                                                           isRegKeyFixed: true,
                                                                                           progressBarViewModel));
 
                     await MainWindowViewModel.Instance
-                                             .DisplayStageAsync(conciseConsentStage)
+                                             .DisplayStageAsync(consentStage)
                                              .ConfigureAwait(continueOnCapturedContext: true);
                     return;
                 }

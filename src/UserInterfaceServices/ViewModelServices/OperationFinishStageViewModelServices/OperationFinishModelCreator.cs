@@ -13,18 +13,18 @@ public class OperationFinishModelCreator : IOperationFinishModelCreator
     private readonly IHeaderCreator _headerCreator;
     private readonly IDescriptionCreator _descriptionCreator;
     private readonly IComponentsCollector _componentsCollector;
-    private readonly IElementsPropertiesSetter _elementVisibilitySetter;
+    private readonly IElementsPropertiesSetter _elementsPropertiesSetter;
 
     public OperationFinishModelCreator(
         IHeaderCreator headerCreator,
         IDescriptionCreator descriptionCreator,
         IComponentsCollector componentsCollector,
-        IElementsPropertiesSetter elementVisibilitySetter)
+        IElementsPropertiesSetter elementsPropertiesSetter)
     {
         _headerCreator = headerCreator;
         _descriptionCreator = descriptionCreator;
         _componentsCollector = componentsCollector;
-        _elementVisibilitySetter = elementVisibilitySetter;
+        _elementsPropertiesSetter = elementsPropertiesSetter;
     }
 
     /// <summary>
@@ -49,7 +49,7 @@ public class OperationFinishModelCreator : IOperationFinishModelCreator
 
             // Runs after the model is filled, so the setter sees the header, description and
             // components already in place.
-            _elementVisibilitySetter.Set(operationFinishPayLoad, operationFinishModel);
+            _elementsPropertiesSetter.Set(operationFinishPayLoad, operationFinishModel);
 
             return operationFinishModel;
         }

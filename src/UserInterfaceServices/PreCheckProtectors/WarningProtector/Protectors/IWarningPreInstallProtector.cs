@@ -9,7 +9,7 @@ namespace Installer.Services.UserInterfaceServices.PreCheckProtectors.WarningPro
 /// </summary>
 public interface IWarningPreInstallProtector
 {
-    Task<bool> IsProtectionBrokenAsync(ICollection<DeviceDataBundle> deviceToCheck);
+    Task<bool> IsProtectionBrokenAsync(ICollection<DeviceDataBundle> devicesToCheck);
 
     PreProtectionBrokenModel CreateProtectorModel();
 

@@ -46,7 +46,7 @@ public class AutoRebootDefiner : IAutoRebootDefiner
             // and the app keeps running.
             if (isRunOnceConfigured)
             {
-                _appCloser.CloseApp(WinExitCodes.ERROR_RESTART_APPLICATION, restartExplorerShell: true);
+                _appCloser.CloseApp(WinExitCodes.ERROR_RESTART_APPLICATION, reboot: true);
 
                 return true;
             }

@@ -42,22 +42,22 @@ public class IgccNextLauncher : IIgccNextLauncher
                 Constants.IntelFolderSubPath);
 
             // Lite installers look for the launcher file name, others for the app file name.
-            var driverInstallationDirectoryName = igccNextComponent.IsArcLiteInstaller
+            var igccNextFileName = igccNextComponent.IsArcLiteInstaller
                 ? Constants.IgccNextLauncherFileName
                 : Constants.IgccNextFileName;
 
             // Only the first match from the locator is used.
-            var arcControlFilenames = _fileLocator.GetFiles(
+            var igccNextFilePath = _fileLocator.GetFiles(
                 pathToFiles,
-                driverInstallationDirectoryName,
+                igccNextFileName,
                 1).FirstOrDefault();
 
-            Logger.Message($"Arc Control launcher location: \"{arcControlFilenames ?? "NULL"}\"");
+            Logger.Message($"Arc Control launcher location: \"{igccNextFilePath ?? "NULL"}\"");
 
-            if (arcControlFilenames is null || !File.Exists(arcControlFilenames))
+            if (igccNextFilePath is null || !File.Exists(igccNextFilePath))
             {
                 Logger.Error(
-                    $"Launching Arc Control failed. File does not exist. Path = \"{arcControlFilenames ?? "NULL"}\"");
+                    $"Launching Arc Control failed. File does not exist. Path = \"{igccNextFilePath ?? "NULL"}\"");
 
                 return false;
             }
@@ -65,8 +65,8 @@ public class IgccNextLauncher : IIgccNextLauncher
             // After reboot the app is registered as a run-once entry with no arguments instead of
             // being started.
             return afterReboot
-                ? _systemStartupConfigurator.ConfigureRunOnceForApp(arcControlFilenames, Array.Empty<string>())
-                : _appRunner.Run(arcControlFilenames);
+                ? _systemStartupConfigurator.ConfigureRunOnceForApp(igccNextFilePath, Array.Empty<string>())
+                : _appRunner.Run(igccNextFilePath);
         }
         catch (Exception exception)
         {

@@ -41,16 +41,16 @@ namespace Installer.Services.ApplicationServices.SpecialModeServices.Modes.Creat
                 {
                     Logger.Message("Copying installer...");
 
-                    var installerExeCopy = _installerLocator.GetInstallerExeLocationWithFileName();
-                    var installerExeCopyName = Path.GetFileName(installerExeCopy);
+                    var installerExePath = _installerLocator.GetInstallerExeLocationWithFileName();
+                    var installerExeName = Path.GetFileName(installerExePath);
 
-                    if (installerExeCopy != null && installerExeCopyName != null && File.Exists(installerExeCopy))
+                    if (installerExePath != null && installerExeName != null && File.Exists(installerExePath))
                     {
-                        var newExePath = Path.Combine(destinationDirectory, installerExeCopyName);
+                        var newExePath = Path.Combine(destinationDirectory, installerExeName);
 
-                        Logger.Message($"Copying \"{installerExeCopy}\".");
+                        Logger.Message($"Copying \"{installerExePath}\".");
 
-                        File.Copy(installerExeCopy, newExePath, true);
+                        File.Copy(installerExePath, newExePath, true);
                         Logger.Message("Copying installer has been completed.");
 
                         return true;

@@ -24,9 +24,9 @@ public class IgccClassicEntryCreator : IComponentEntryCreator
         try
         {
             // A null collection throws here and is logged, giving an empty string.
-            var hasIgccComponent = displayableComponents.Any(c => c is IIgccNextComponent);
+            var hasIgccNextComponent = displayableComponents.Any(c => c is IIgccNextComponent);
 
-            if (!hasIgccComponent)
+            if (!hasIgccNextComponent)
             {
                 return $"- {Lang.InventedName_GraphicsCommandCenterClassicLabel}";
             }

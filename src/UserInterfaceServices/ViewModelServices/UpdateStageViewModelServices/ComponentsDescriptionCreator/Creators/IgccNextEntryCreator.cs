@@ -15,10 +15,10 @@ public class IgccNextEntryCreator : IComponentEntryCreator
     {
         try
         {
-            var isIgccSelected = displayableComponents
+            var isIgccNextSelected = displayableComponents
                 .Any(c => c is IIgccNextComponent && c.IsSelected);
 
-            if (isIgccSelected)
+            if (isIgccNextSelected)
             {
                 return $"- {Lang.InventedName_GraphicsCommandCenterNextLabel}";
             }

@@ -23,7 +23,7 @@ public class FailedOperationDescriptionCreator : IFailedOperationDescriptionCrea
     /// Install and StartOver share one message. Any other type gets no heading line, but the codes
     /// are still appended.
     /// </summary>
-    private static readonly IDictionary<DeviceOperationType, string> FinishDescriptionModel = new Dictionary<DeviceOperationType, string>
+    private static readonly IDictionary<DeviceOperationType, string> DescriptionDefinitions = new Dictionary<DeviceOperationType, string>
     {
         { DeviceOperationType.Uninstall, Lang.UninstallationFailed_Message },
         { DeviceOperationType.Install, Lang.InstallationFailed_Message },
@@ -46,9 +46,9 @@ public class FailedOperationDescriptionCreator : IFailedOperationDescriptionCrea
 
             var builder = new StringBuilder();
 
-            if (FinishDescriptionModel.ContainsKey(operationFinishPayLoad.DeviceOperationType))
+            if (DescriptionDefinitions.ContainsKey(operationFinishPayLoad.DeviceOperationType))
             {
-                builder.AppendLine(FinishDescriptionModel[operationFinishPayLoad.DeviceOperationType]);
+                builder.AppendLine(DescriptionDefinitions[operationFinishPayLoad.DeviceOperationType]);
             }
 
             // The system code goes before the installer exit code, and the installer code is

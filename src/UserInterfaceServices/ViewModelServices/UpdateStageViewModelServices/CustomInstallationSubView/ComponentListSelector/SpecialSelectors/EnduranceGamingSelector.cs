@@ -41,12 +41,12 @@ namespace Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStage
                     throw new ArgumentNullException(nameof(componentListInfo));
 
                 // Select Arc Control only when it's not locked to selection.
-                var igccComponent = componentListInfo.AvailableComponents.FirstOrDefault(c => c is IIgccNextComponent);
+                var igccNextComponent = componentListInfo.AvailableComponents.FirstOrDefault(c => c is IIgccNextComponent);
 
                 // A missing component gives null and fails the pattern, so an absent Arc Control
                 // is skipped without error.
-                if (igccComponent is { IsCheckboxBlocked: false })
-                    igccComponent.IsSelected = true;
+                if (igccNextComponent is { IsCheckboxBlocked: false })
+                    igccNextComponent.IsSelected = true;
                 
                 // Select IDSA only when it's not locked to selection.
                 var idsaComponent = componentListInfo.AvailableComponents.FirstOrDefault(c => c is IIdsaComponent);

@@ -25,11 +25,11 @@ namespace Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStage
                     throw new ArgumentNullException(nameof(componentListInfo));
                 
                 // Deselect Arc Control only when it's not locked to selection.
-                var igccComponent = componentListInfo.AvailableComponents.FirstOrDefault(c => c is IIgccNextComponent);
+                var igccNextComponent = componentListInfo.AvailableComponents.FirstOrDefault(c => c is IIgccNextComponent);
                 // Locked checkboxes keep their state, so a component locked as unselected is never
                 // touched.
-                if (igccComponent is { IsCheckboxBlocked: false })
-                    igccComponent.IsSelected = false;
+                if (igccNextComponent is { IsCheckboxBlocked: false })
+                    igccNextComponent.IsSelected = false;
 
                 // Deselect Endurance Gaming only when it's not locked to selection.
                 var egComponent = componentListInfo.AvailableComponents.FirstOrDefault(c => c is IEnduranceGamingComponent);
