@@ -54,7 +54,7 @@ public class StartupTests
     }
 
     [Theory]
-    [InlineData(false, WinExitCodes.SuccessRebootRequired, true, 3010)]
+    [InlineData(false, WinExitCodes.SuccessRebootRequired, true, (int)WinExitCodes.SuccessRebootRequired)]
     [InlineData(true, WinExitCodes.SuccessRebootRequired, false, (int)MupExitCodes.SuccessWithReboot)]
     [InlineData(true, WinExitCodes.SuccessRebootRequired, true, (int)MupExitCodes.NeedReboot)]
     [InlineData(true, WinExitCodes.VersionBlock, false, (int)MupExitCodes.AlreadyInstalled)]

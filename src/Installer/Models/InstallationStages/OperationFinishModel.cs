@@ -38,7 +38,7 @@ public class OperationFinishModel : INotifyPropertyChanged
     public Thickness ContentMargin
     {
         get => _contentMargin is Thickness margin ? margin : default;
-        set => Set(ref _contentMargin, (object?)value);
+        set => Set(ref _contentMargin, value);
     }
 
     public Uri? HeaderIconImage { get => _headerIconImage; set => Set(ref _headerIconImage, value); }

@@ -14,10 +14,8 @@ namespace Installer.Services.ComponentsServices.ComponentsHelpers.IgccNextCompon
             if (!File.Exists(installerPath))
                 throw new FileNotFoundException();
 
-            var fileInfo = new FileInfo(installerPath);
-
             // A size strictly below the constant counts as lite; a size equal to it does not.
-            if (fileInfo.Length < Constants.IgccNextLiteSizeInBytesDiscriminator)
+            if (new FileInfo(installerPath).Length < Constants.IgccNextLiteSizeInBytesDiscriminator)
                 return true;
 
             return false;

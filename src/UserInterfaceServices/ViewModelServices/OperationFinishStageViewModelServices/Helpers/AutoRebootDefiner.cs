@@ -26,8 +26,6 @@ public class AutoRebootDefiner : IAutoRebootDefiner
     {
         try
         {
-            var driverUpdateCommand = Constants.AutoInstallMode_InstallationStage_StartInstallation;
-
             var customCommands = new[]
             {
                 "/unsigned"
@@ -38,7 +36,7 @@ public class AutoRebootDefiner : IAutoRebootDefiner
             var isRunOnceConfigured = await _systemStartupConfigurator
                 .ConfigureRunOnceTaskForAutoInstallAsync(
                     DeviceOperationType.NewInstallation,
-                    driverUpdateCommand,
+                    Constants.AutoInstallMode_InstallationStage_StartInstallation,
                     customCommands)
                 .ConfigureAwait(true);
 

@@ -22,13 +22,11 @@ public class ComponentsOperationSucceedDefiner : IComponentsOperationSucceedDefi
             }
 
             // Note: exclude Blank Gfx components and components, which haven't a displayable result.
-            var succeedComponents = operationFinishPayLoad.Components
+            return operationFinishPayLoad.Components
                 .Where(c =>
                     !(c is IGfxBlankComponent) &&
                     c is IResultDisplayable)
                 .All(IsComponentInstallationSucceed);
-
-            return succeedComponents;
         }
         catch (Exception exception)
         {

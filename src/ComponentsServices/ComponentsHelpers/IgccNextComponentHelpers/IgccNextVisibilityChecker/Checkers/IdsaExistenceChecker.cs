@@ -53,12 +53,9 @@ namespace Installer.Services.ComponentsServices.ComponentsHelpers.IgccNextCompon
 
         private bool IsIdsaInstalled(string idsaFilePath)
         {
-            Version? idsaInstalledVersion =
-                _appInstalledVersionCollector.Collect(idsaFilePath);
-
             // Any collected version, whatever its value, counts as installed; only null means not
             // installed.
-            return idsaInstalledVersion != default;
+            return _appInstalledVersionCollector.Collect(idsaFilePath) != default;
         }
     }
 }

@@ -39,9 +39,7 @@ namespace Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStage
                     components = lastMinuteSetter.Set(components);
                 }
 
-                components = _componentsSorter.Sort(components);
-
-                return components;
+                return _componentsSorter.Sort(components);
             }
             catch (Exception e)
             {

@@ -49,9 +49,7 @@ namespace Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStage
 
                 // Properties are set only on the components that are kept, so filtered-out ones
                 // are never locked or preselected.
-                displayableComponents = await _componentsPropertySetter.SetAsync(displayableComponents).ConfigureAwait(false);
-
-                return displayableComponents;
+                return await _componentsPropertySetter.SetAsync(displayableComponents).ConfigureAwait(false);
             }
             catch (Exception e)
             {
