@@ -32,7 +32,7 @@ public class UiCulturePreparer : IStartupOperationSync
     /// <inheritdoc />
     public bool Execute()
     {
-        // Runs first (order 1), before the logger may be ready, and IgnoreResult is false.
+        // Runs second (order 1, after the command line), before the logger is ready, and IgnoreResult is false.
         try
         {
             // The environment culture is the default; an explicit language switch overrides it.

@@ -3,7 +3,7 @@ using Installer.Services.ComponentsServices.ComponentsCollector.ComponentModels.
 namespace Installer.Services.UserInterfaceServices.ViewModelServices.UpdateStageViewModelServices.CustomInstallationSubView.ComponentsListCreator.LastMinuteSetters;
 
 /// <summary>
-/// Runs after the list has been built and sorted, for final changes.
+/// Runs after the list has been built and before it is sorted, for final changes.
 /// </summary>
 public interface ILastMinuteSetter
 {
