@@ -23,7 +23,7 @@ public class InfFileReader : IInfFileReader
         try
         {
             var sections = ReadSections(File.ReadAllLines(infFilePath));
-            if (!sections.TryGetValue(VersionSection, out var version))
+            if (!sections.TryGetValue(VersionSection, out var versionEntries))
             {
                 Logger.Warning($"\"{infFilePath}\" has no [{VersionSection}] section.");
                 return null;
@@ -36,7 +36,7 @@ public class InfFileReader : IInfFileReader
             }
 
             List<string>? VersionFields(string key) =>
-                version.Where(e => string.Equals(e.Key, key, StringComparison.OrdinalIgnoreCase))
+                versionEntries.Where(e => string.Equals(e.Key, key, StringComparison.OrdinalIgnoreCase))
                     .Select(e => SplitFields(e.Value, strings))
                     .LastOrDefault();
 
